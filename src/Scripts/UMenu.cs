@@ -95,7 +95,7 @@ public class UMenu : MonoBehaviour {
 		return j;
 	}//SetButton
 	
-	public static void ButtonLight(GameObject button, int tip){
+	public static void ButtonLight(GameObject button, int tip = 0){
 		Transform tt = button.transform;
 		tt.localScale = new Vector3(1,1,1);
 		switch(tip){

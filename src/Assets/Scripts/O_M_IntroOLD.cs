@@ -10,7 +10,6 @@ using System.Security.Cryptography;
 using System.Diagnostics;
 using System.Security.Cryptography.X509Certificates;
 using System.Runtime.CompilerServices;
-using Boomlagoon.JSON;
 using UnityEngine;
 using System.Collections;
 using System.IO;
@@ -640,7 +639,7 @@ public class O_M_IntroOLD : MonoBehaviour
 	
 	void O_Clicked(string name)
 	{
-		Debug.Log("sdfsfdsfsdfs");
+		UnityEngine.Debug.Log("sdfsfdsfsdfs");
 		switch (name) 
 		{
 			case bCloseName:

@@ -5,7 +5,6 @@ using System.Timers;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Runtime.CompilerServices;
-using Boomlagoon.JSON;
 using UnityEngine;
 
 public class O_M_LevelComplete : MonoBehaviour

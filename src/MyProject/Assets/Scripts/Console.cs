@@ -1370,7 +1370,7 @@ public static void U_M_Console()
 		bCofferClose = UMenu.SetButton(coffer, string.Empty, bCofferCloseName);
 		
 		coffer.AddComponent("O_Coffer");
-		coffer.SendMessage("StartUriy");
+		coffer.SendMessage("StartSyvitor");
 		
 		
 		

@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
-using Plisty;
 
 public class O_M_Loading : MonoBehaviour {
 

@@ -1,0 +1,103 @@
+// The host example: plays the Unity player's part. It loads the first scene and runs frames; each line of
+// standard input is one input, and after each line it prints the screen.
+//   click NAME      the mouse points at the object and the left button is pressed
+//   key KEY[+KEY]   keys pressed (Unity KeyCode names; all but the last are held), e.g. key LeftAlt+F4
+//   type TEXT       typed text
+//   gui LABEL       a GUI control pressed by its label
+//   wait SECONDS    time passes
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+public static class Program
+{
+	public const float settle = 1.5f;
+
+	public static void Main(string[] args)
+	{
+		if (args.Length > 0) PathUtils.configPath = args[0];
+		Start();
+		Console.Write(Screen());
+		string line;
+		while (!Engine.quit && (line = Console.ReadLine()) != null) {
+			if (line.Trim().Length == 0) continue;
+			Console.WriteLine("> " + line);
+			Do(line);
+			Console.Write(Screen());
+		}
+	}
+
+	public static void Start()
+	{
+		Scenes.Register();
+		Engine.LoadScene("_Loading");
+	}
+
+	public static void Do(string line)
+	{
+		string[] words = line.Trim().Split(new char[] { ' ' }, 2);
+		string arg = words.Length > 1 ? words[1] : "";
+		float wait = settle;
+		switch (words[0]) {
+			case "click":
+				GameObject target = Button(arg);
+				if (target == null) Console.WriteLine("(no " + arg + " on the screen)");
+				Input.Click(target, 0);
+				break;
+			case "key":
+				string[] keys = arg.Split('+');
+				for (int i = 0; i < keys.Length - 1; i++) Input.HoldKey(Key(keys[i]), true);
+				Input.PressKey(Key(keys[keys.Length - 1]));
+				Engine.Tick();
+				for (int i = 0; i < keys.Length - 1; i++) Input.HoldKey(Key(keys[i]), false);
+				break;
+			case "type": Input.Type(arg); break;
+			case "gui": Input.PressControl(arg); break;
+			case "wait": wait = float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture); break;
+			default: Console.WriteLine("(unknown input: " + line + ")"); return;
+		}
+		Engine.Run(wait);
+	}
+
+	static KeyCode Key(string name) { return (KeyCode)Enum.Parse(typeof(KeyCode), name, true); }
+
+	// The active object of that name that a click can hit (it has an enabled collider).
+	public static GameObject Button(string name)
+	{
+		GameObject any = null;
+		foreach (GameObject g in Engine.Objects) {
+			if (g.name != name || !Shown(g)) continue;
+			Collider c = g.GetComponent<Collider>();
+			if (c != null && c.enabled) return g;
+			if (any == null) any = g;
+		}
+		return any;
+	}
+
+	public static bool Shown(GameObject g)
+	{
+		for (Transform t = g.transform; t != null; t = t.parent)
+			if (!t.gameObject.active) return false;
+		return true;
+	}
+
+	// The active menu tables and level objects, then the texts of the active objects.
+	public static string Screen()
+	{
+		StringBuilder s = new StringBuilder();
+		List<string> shown = new List<string>();
+		foreach (GameObject g in Engine.Objects) {
+			Transform p = g.transform.parent;
+			if (p != null && p.parent == null && (p.name == "_Menu" && g.name.StartsWith("M_") || p.name == "_Gameplay") && Shown(g))
+				shown.Add(g.name);
+		}
+		s.Append("[" + string.Join(" ", shown.ToArray()) + "]\n");
+		foreach (GameObject g in Engine.Objects) {
+			TextMesh t = g.GetComponent<TextMesh>();
+			if (t != null && t.text != null && t.text.Length > 0 && Shown(g))
+				s.Append("  " + g.name + ": " + t.text.Replace("\n", " ") + "\n");
+		}
+		return s.ToString();
+	}
+}

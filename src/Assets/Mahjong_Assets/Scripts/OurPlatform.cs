@@ -1,0 +1,6 @@
+public enum OurPlatform
+{
+	PC = 1,
+	WebPlayer = 3,
+	iOS = 5
+}

@@ -82,15 +82,16 @@ public static class Program
 		return true;
 	}
 
-	// The active menu tables and level objects, then the texts of the active objects.
+	// The active scenes, menu tables and level objects, then the texts of the active objects.
 	public static string Screen()
 	{
 		StringBuilder s = new StringBuilder();
 		List<string> shown = new List<string>();
 		foreach (GameObject g in Engine.Objects) {
 			Transform p = g.transform.parent;
-			if (p != null && p.parent == null && (p.name == "_Menu" && g.name.StartsWith("M_") || p.name == "_Gameplay") && Shown(g))
-				shown.Add(g.name);
+			bool scene = p == null && g.name.StartsWith("_") && g.name != "_Menu" && g.name != "_Gameplay";
+			bool table = p != null && p.parent == null && (p.name == "_Menu" && g.name.StartsWith("M_") || p.name == "_Gameplay");
+			if ((scene || table) && Shown(g)) shown.Add(g.name);
 		}
 		s.Append("[" + string.Join(" ", shown.ToArray()) + "]\n");
 		foreach (GameObject g in Engine.Objects) {

@@ -56,6 +56,31 @@ public abstract class GameTest : IDisposable
 		return v;
 	}
 
+	// The game from its first scene, driven as the host drives it.
+	protected static void StartGame() { Program.Start(); }
+	protected static void Do(params string[] lines) { foreach (string l in lines) Program.Do(l); }
+
+	// From the first scene past the intro (skipped with its close button) to the menu.
+	protected static void StartToMenu()
+	{
+		StartGame();
+		Do("wait 4", "click bClose", "wait 3");
+	}
+
+	// The first player, created on the new-player screen.
+	protected static void StartWithPlayer(string name)
+	{
+		StartToMenu();
+		Do("type " + name, "key Return");
+	}
+
+	protected static GameObject Table(string name) { return GameObject.Find("/_Menu/" + name); }
+	protected static string Shown(string table, string child)
+	{
+		GameObject t = Table(table);
+		return t == null ? null : Text(t.transform.Find(child).gameObject);
+	}
+
 	protected static string Text(GameObject g)
 	{
 		TextMesh t = g.GetComponent<TextMesh>();

@@ -82,7 +82,7 @@ public static class Program
 		return true;
 	}
 
-	// The active scenes, menu tables and level objects, then the texts of the active objects.
+	// The active scenes, menu tables and level objects, then the texts of the active objects and the GUI.
 	public static string Screen()
 	{
 		StringBuilder s = new StringBuilder();
@@ -99,6 +99,7 @@ public static class Program
 			if (t != null && t.text != null && t.text.Length > 0 && Shown(g))
 				s.Append("  " + g.name + ": " + t.text.Replace("\n", " ") + "\n");
 		}
+		foreach (string d in GUI.drawn) s.Append("  (gui) " + d + "\n");
 		return s.ToString();
 	}
 }

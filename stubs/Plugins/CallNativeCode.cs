@@ -15,7 +15,7 @@ public static class CallNativeCode
 
 	static void Print(string call)
 	{
-		Console.WriteLine("CallNativeCode." + call);
+		UnityEngine.Debug.Log("CallNativeCode." + call);
 	}
 
 	// answers

@@ -14,12 +14,12 @@ public static class PListSerializer
 	public static void LoadPlistFromFile(string path, Hashtable target)
 	{
 		if (!File.Exists(path)) {
-			Console.WriteLine("PListSerializer: file doesn't exist: " + path);
+			UnityEngine.Debug.Log("PListSerializer: file doesn't exist: " + path);
 			return;
 		}
 		NSDictionary root = PropertyListParser.Parse(new FileInfo(path)) as NSDictionary;
 		if (root == null) {
-			Console.WriteLine("PListSerializer: root of the plist is not a dictionary: " + path);
+			UnityEngine.Debug.Log("PListSerializer: root of the plist is not a dictionary: " + path);
 			return;
 		}
 		FillHashtable(root, target);

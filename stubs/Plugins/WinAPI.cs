@@ -14,6 +14,6 @@ public static class WinAPI
 	public static void SetTitle(string newTitle)
 	{
 		title = newTitle;
-		Console.WriteLine("WinAPI.SetTitle(" + newTitle + ")");
+		UnityEngine.Debug.Log("WinAPI.SetTitle(" + newTitle + ")");
 	}
 }

@@ -88,6 +88,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray())
 				if (c.frame != frame) Step(c);
 			coroutines.RemoveAll(delegate(Coroutine c) { return c.done; });
+			GUI.drawn.Clear();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (b.started && Alive(b)) CallMessage(b, "OnGUI");
 			foreach (KeyValuePair<float, Object> d in destroyQueue.ToArray())

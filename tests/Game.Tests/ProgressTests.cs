@@ -1,0 +1,144 @@
+using System.Collections;
+using UnityEngine;
+using Xunit;
+
+public class ProgressTests : GameTest
+{
+	[Fact]
+	public void FirstAdventureAsksTheDifficultyAndKeepsIt()
+	{
+		StartWithPlayer("Anna");
+
+		Do("click bAdventure");
+		Assert.Equal(9, O_Menu.menuLevel);
+		Do("click bAction", "click bClose");
+
+		Assert.Equal(2, Player.adventureDifficulty);
+		Assert.Equal(12, O_Menu.menuLevel);
+		Assert.True(Table("M_Adventure").active);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void AdventureMapStepsThePrologueAndEscapesToTheMenu()
+	{
+		StartWithPlayer("Anna");
+		Do("click bAdventure", "click bRelax", "click bClose");
+		Assert.Equal("Adventure, level 0", Shown("M_Adventure", "textTable"));
+
+		Do("click bNext");
+		Assert.Equal(1, Player.adventureCurrentLevel);
+		Assert.Equal("Adventure, level 1", Shown("M_Adventure", "textTable"));
+		Assert.Equal(13, Player.adventureCurrentEpisode);
+
+		Do("key Escape");
+		Assert.Equal(1, O_Menu.menuLevel);
+		Assert.Empty(Engine.errors);
+	}
+
+	// Past the wall by the test's own set-up: the chest of found artefacts shows from level 12.
+	[Fact]
+	public void AdventureMapPastTheWallShowsItsEpisodeAndOpensTheChest()
+	{
+		StartWithPlayer("Anna");
+		Player.adventureCurrentLevel = 12;
+		Player.adventureDifficulty = 1;
+
+		Do("click bAdventure");
+		Assert.Equal(1, Player.adventureCurrentEpisode);
+		Assert.Equal("Adventure, level 12", Shown("M_Adventure", "textTable"));
+		Do("click bCoff");
+
+		Assert.True(O_M_Adventure.cofferEn);
+		Assert.Empty(Engine.errors);
+	}
+
+	// Behind the pay wall: the test's own set-up puts the player at the level where the map puts the wall.
+	[Fact]
+	public void PayWallRefusesAWrongKeyAndOpensNothing()
+	{
+		StartWithPlayer("Anna");
+		Player.adventureCurrentLevel = 11;
+		Player.adventureDifficulty = 1;
+
+		Do("click bAdventure", "click bPlay");
+		Assert.Equal(23, O_Menu.menuLevel);
+		Do("click bKey", "type 1234-5678-9012-3456-7890-1234", "click bOk");
+
+		Assert.Equal("The key is wrong...", O_M_BuyNowELVINEX.key);
+		Assert.False(O_Menu.resolutionValue);
+		Assert.Equal(23, O_Menu.menuLevel);
+		Do("click bBuy");
+		Assert.Contains("Application.OpenURL " + O_Menu.monoUok, output.ToString());
+		Do("click bClose");
+		Assert.Equal(1, O_Menu.menuLevel);
+		Assert.Null(O_Gameplay.level);
+	}
+
+	[Fact]
+	public void ArcadeStaysLockedWithItsTip()
+	{
+		StartWithPlayer("Anna");
+
+		Do("click bArcade", "click bArcadeUnlock");
+
+		Assert.Equal(1, O_Menu.menuLevel);
+		Assert.Equal(0, Player.arcadeLock);
+	}
+
+	[Fact]
+	public void EpisodeAndBackgroundTablesAtTheirEdges()
+	{
+		int[,] episodes = { { 0, 13 }, { 11, 13 }, { 12, 1 }, { 23, 1 }, { 24, 2 }, { 165, 10 }, { 166, 11 }, { 181, 11 } };
+		for (int i = 0; i < episodes.GetLength(0); i++) {
+			Player.adventureCurrentLevel = episodes[i, 0];
+			O_M_Adventure.SetEpisode();
+			Assert.Equal(episodes[i, 1], Player.adventureCurrentEpisode);
+		}
+		Player.adventureCurrentLevel = 11;
+		O_M_Adventure.SetGameplayBG();
+		Assert.Equal(14, BG.episode);
+		Player.adventureCurrentLevel = 12;
+		Player.adventureCurrentEpisode = 1;
+		O_M_Adventure.SetGameplayBG();
+		Assert.Equal(1, BG.episode);
+	}
+
+	// The arcade opened by the test's own set-up (the adventure opens it at level 12).
+	[Fact]
+	public void ArcadeMapOpensTheNextLevelAndMarksAFullCastle()
+	{
+		StartWithPlayer("Anna");
+		Player.arcadeLock = 1;
+		for (int level = 1; level <= 7; level++) Player.arcadeLevelStatus[level] = 4;
+
+		Do("click bArcade");
+		Assert.Equal(15, O_Menu.menuLevel);
+		Do("click bNext");
+
+		Assert.Equal(14, O_Menu.menuLevel);
+		Assert.Equal(1, Player.arcadeLevelStatus[8]);
+		Assert.Equal(-1, Player.arcadeLevelStatus[9]);
+		Assert.Equal(1, Player.arcadeCastleLock[1]);
+		Assert.Equal(0, Player.arcadeCastleLock[2]);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void AchievementsShowTheEarnedAndEachSaveReportsThem()
+	{
+		StartWithPlayer("Anna");
+		Player.arcadeCastleLock[1] = 1;
+		Player.storyPersLock[2] = 1;
+
+		Do("click bAchievements");
+
+		Assert.Same(mat.M_ConsolePers, O_M_Achievements.castle[1].renderer.material);
+		Assert.Same(O_M_Achievements.darkMat, O_M_Achievements.castle[2].renderer.material);
+		Assert.Same(mat.M_ConsolePers, O_M_Achievements.pers[2].renderer.material);
+		output.GetStringBuilder().Clear();
+		Do("key Escape", "click bQuit", "click bOk");
+		Assert.Contains("GC_SendAchievements(castleOfSnowQueen_HD, 100)", output.ToString());
+		Assert.Contains("GC_SendAchievements(saviorOfFebruary_HD, 100)", output.ToString());
+	}
+}

@@ -43,6 +43,7 @@ public class Player : MonoBehaviour {
 		arcadeCurrentMonth = 1;
 		arcadeAmountCouns = 0;
 		arcadeUnfinishedLevel = string.Empty;
+		arcadeLock = 0;
 		for (int n = 1; n <= 12; n ++) {
 			arcadeAmountMD[n] = -1;
 		}
@@ -86,6 +87,7 @@ public class Player : MonoBehaviour {
 		arcadeCurrentMonth = 1;
 		arcadeAmountCouns = 0;
 		arcadeUnfinishedLevel = string.Empty;
+		arcadeLock = 0;
 		for (int n = 1; n <= 12; n ++) {
 			arcadeAmountMD[n] = -1;
 		}

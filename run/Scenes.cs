@@ -21,10 +21,13 @@ public static class Scenes
 		Prefab("Prefabs/witchcraft", "O_Witchcraft");
 		Prefab("Prefabs/M_Page", "O_M_Page");
 		Prefab("Prefabs/M_Tips", "O_M_Tips");
+		Prefab("Prefabs/Butterfly_Hint", "O_Butterfly_Hint");
 		Prefab("Bonuses/Prefabs/Bonus200", "O_Bonus1000");
 		Prefab("Bonuses/Prefabs/Bonus1000", "O_Bonus1000");
 		foreach (string m in new string[] { "ReadyGo", "ArtifactFound", "Perfect", "FlyTime", "AccuracyAmateur", "AllCoinsFound" })
 			Prefab("Prefabs/sm_" + m, "O_ShortMessage");
+		// The hidden-object picture of Adventure/14: the objects to find are its children named ho<n> (O_LevelHO.AllHONeed).
+		Engine.RegisterPrefab("HO/6", delegate(GameObject g) { for (int i = 1; i <= 3; i++) g.transform.Find("ho" + i).localPosition = new Vector3(i, 0, 0); });
 	}
 
 	static void Prefab(string path, string script)

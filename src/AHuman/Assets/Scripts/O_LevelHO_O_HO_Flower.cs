@@ -70,7 +70,7 @@ public class O_HO_Flower : MonoBehaviour
   IEnumerator LoadHOTexture(int tip){
 
     tip = (int)Utilites.FixValue(tip, 0f, 100f);
-    string url = "file:///" + O_Menu.pathApplicationData + "/Load/Texture/HO" + tip + ".png";
+    string url = "file:///" + O_Menu.pathApplicationData + "/Load/Texture/HO/" + tip + ".png";
     WWW www = new WWW(url);
     yield return www;
     mat.mainTexture = www.texture;

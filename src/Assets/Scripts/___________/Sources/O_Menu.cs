@@ -175,7 +175,7 @@ public class O_Menu : MonoBehaviour
 			break;
 		case 6:
 
-			CallNativeCode.FA_SkipMiniGame(O_Gameplay.gameMode, O_Gameplay.gameType, (uint)BG.episode, (uint)(O_Gameplay.currentLevel - 1));
+			CallNativeCode.FA_SkipMiniGame(O_Gameplay.gameMode, O_Gameplay.gameType, (uint)BG.episode, (uint)O_Gameplay.currentLevel);
 			break;
 		case 7:
 

@@ -17,14 +17,11 @@ public class MiniGameTests : GameTest
 
 	static GameObject Level(string child) { return O_Gameplay.level.transform.Find(child).gameObject; }
 
-	static string NativeCalls(params string[] lines)
+	string NativeCalls(params string[] lines)
 	{
-		StringWriter calls = new StringWriter();
-		TextWriter was = Console.Out;
-		Console.SetOut(calls);
-		try { Do(lines); }
-		finally { Console.SetOut(was); }
-		return calls.ToString();
+		output.GetStringBuilder().Clear();
+		Do(lines);
+		return output.ToString();
 	}
 
 	[Fact]

@@ -141,4 +141,27 @@ public class ProgressTests : GameTest
 		Assert.Contains("GC_SendAchievements(castleOfSnowQueen_HD, 100)", output.ToString());
 		Assert.Contains("GC_SendAchievements(saviorOfFebruary_HD, 100)", output.ToString());
 	}
+
+	// The last level, reached by the test's own set-up: its win leads to the outro and the stump of rescued characters.
+	[Fact]
+	public void LastAdventureLevelEndsInTheOutroAndTheStump()
+	{
+		StartWithPlayer("Anna");
+		Player.adventureCurrentLevel = 181;
+		Player.adventureDifficulty = 1;
+		Do("click bAdventure", "click bPlay", "wait 4");
+
+		Do("click 01_Left", "click 02_Left", "click 03_Left", "click 04_Left", "click 05_Left", "click 06_Left", "wait 12");
+		Assert.Equal(1, Player.storyPersLock[11]);
+		Assert.True(O_Gameplay.endAdventure);
+		Do("click bClose");
+		Assert.Equal(22, O_Menu.menuLevel);
+		for (int page = 0; page < 12 && O_Menu.menuLevel == 22; page++) Do("wait 4", "click textTable");
+		Do("wait 2");
+
+		Assert.Equal(19, O_Menu.menuLevel);
+		Assert.True(Table("M_Stump").active);
+		Assert.Equal(1, Player.adventureCurrentLevel);
+		Assert.Empty(Engine.errors);
+	}
 }

@@ -104,6 +104,21 @@ public class ProgressTests : GameTest
 		Assert.Equal(1, BG.episode);
 	}
 
+	// A won adventure level from level 12 on opens the arcade (O_Gameplay.NextLevel); the level is past the wall by set-up.
+	[Fact]
+	public void WinningPastLevelTwelveOpensTheArcade()
+	{
+		StartWithPlayer("Anna");
+		Player.adventureCurrentLevel = 14;
+		Player.adventureDifficulty = 1;
+		Do("click bAdventure", "click bPlay", "wait 1", "click ho1", "click ho2", "click ho3", "wait 2", "click textClickAnywhere");
+		Assert.Equal(1, Player.arcadeLock);
+
+		Do("key Escape", "click bArcade");
+		Assert.Equal(15, O_Menu.menuLevel);
+		Assert.True(Table("M_ArcadeM").active);
+	}
+
 	// The arcade opened by the test's own set-up (the adventure opens it at level 12).
 	[Fact]
 	public void ArcadeMapOpensTheNextLevelAndMarksAFullCastle()

@@ -25,6 +25,7 @@ public static class Scenes
 		Prefab("Bonuses/Prefabs/Bonus1000", "O_Bonus1000");
 		foreach (string m in new string[] { "ReadyGo", "ArtifactFound", "Perfect", "FlyTime", "AccuracyAmateur", "AllCoinsFound" })
 			Prefab("Prefabs/sm_" + m, "O_ShortMessage");
+		Prefab("Prefabs/Level", "O_Level");
 	}
 
 	static void Prefab(string path, string script)

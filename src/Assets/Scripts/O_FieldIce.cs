@@ -39,7 +39,7 @@ public class O_FieldIce : MonoBehaviour
 				yStart = Utilites.CurveValue3(yStart, yDest, ySpeed);
 				zStart = Utilites.CurveValue3(zStart, zDest, zSpeed);
 				goTr.localPosition = new Vector3(xStart, yStart, zStart);
-				if (xStart != xDest && yStart != yDest)
+				if (xStart != xDest || yStart != yDest)
 				{
 					goTr.Rotate(0, 0, roll * deltaTime * 4);
 				} 

@@ -314,7 +314,8 @@ public class O_M_LevelResult : MonoBehaviour
     public static void U_M_LevelResult()
     {
         timeBonus = Mathf.Floor(O_M_Console.scaleTimeBar*10) * 100;
-        O_Gameplay.playerScore = O_Gameplay.playerScore + timeBonus;
+        O_Gameplay.playerScoreTemp = O_Gameplay.playerScore = O_Gameplay.playerScore + timeBonus;
+        Player.GameplayToPlayer();
 
         levelScore  = Mathf.Ceil(O_Gameplay.playerScore) - levelScore;
         totalScore  = Mathf.Ceil(O_Gameplay.playerScore);

@@ -6,9 +6,9 @@ public class O_Piece : MonoBehaviour
 	public int ix;
 	public int iy;
 
-	public int permitMoving; // разрешить фигуре падать
-	public int endOfMoving; // конец движения
-	public int endOfMoving2; // конец движения
+	public int permitMoving; // the piece lies in its cell and may fall on
+	public int endOfMoving; // it has come to rest
+	public int endOfMoving2; // it has just fallen straight down: it may slide aside once
 
 	public float x;
 	public float xD;
@@ -18,11 +18,9 @@ public class O_Piece : MonoBehaviour
 	public float timeCr;
 	public float scale;
 
-	public bool analiz; // фигура попала в группу
+	public bool analiz; // the piece is in the group being counted
 
-	// поведение фигуры:
-	// 0 - ожидание и падение
-	// 100 - удаление
+	// behaviour: 0 - waiting and falling, 100 - blasted
 	public int levelBehaviour;
 
 	private Transform goTransform = null;
@@ -48,7 +46,7 @@ public class O_Piece : MonoBehaviour
 
 			FoundCell(); MoveDown();
 
-			// клик по ячейке фигуры (O_FieldPlane)
+			// its cell was clicked (O_FieldPlane.Click_Piece)
 			if (O_Level.fieldDim4[ix, iy] == 1)
 			{
 				O_Level.fieldDim4[ix, iy] = 0;
@@ -58,11 +56,11 @@ public class O_Piece : MonoBehaviour
 		}
 	}
 
-	// проверка поля на заполненость: как у бонуса
+	// falling, as the bonus falls (O_Bonus.FoundCell): down, or once aside after a fall
 	//==============================================================
 	void FoundCell()
 	{
-		if (O_Level.fieldDim3[ix, iy] != 0) return; // во льду фигура стоит
+		if (O_Level.fieldDim3[ix, iy] != 0) return; // a piece under ice stays
 
 		if (permitMoving == 1 && Time.time - O_Level.pieceBlastActivated > 0.2 && Time.time - O_Level.bonusActivatedTime > 0.5)
 		{
@@ -102,7 +100,7 @@ public class O_Piece : MonoBehaviour
 		if (y == yD && x == xD && Time.time - timeCr > 0.3)
 		{
 			permitMoving = 1;
-			// фигура легла: посчитать её группу для поиска ходов (O_Level.CalcNoMoved)
+			// at rest: its group size goes to fieldDim5, where O_Level.CalcNoMoved looks for moves
 			if (endOfMoving == 0) { endOfMoving = 1; O_Audio.SoundEndOfMoving(); Group(false); O_Level.calcNoMovedStart = true; }
 		}
 		else
@@ -112,7 +110,7 @@ public class O_Piece : MonoBehaviour
 		}
 	}
 
-	// группа одинаковых фигур вокруг этой: размер в fieldDim5, от двух фигур и по клику - взрыв
+	// the group of same pieces touching this one: its size into fieldDim5; clicked, two or more blast
 	// ==========================================================================================
 	void Group(bool blast)
 	{
@@ -132,7 +130,7 @@ public class O_Piece : MonoBehaviour
 		}
 	}
 
-	// запрос соседа (O_Level.PieceBlastAnaliz): та же фигура, лежит, не во льду - в группу
+	// asked by a neighbour (O_Level.PieceBlastAnaliz): the same piece, at rest, not under ice, joins
 	void Analiz(int ntip)
 	{
 		if (ntip != tip || analiz || levelBehaviour != 0 || permitMoving != 1 || O_Level.fieldDim3[ix, iy] != 0) return;
@@ -147,11 +145,11 @@ public class O_Piece : MonoBehaviour
 
 		switch (ntip)
 		{
-		case 1001: Blast(); break; // молот, бомба, молния
-		case 5000: SetTip(O_Bonus.SetRandomPieceTipWO(0)); break; // клевер
-		case 6000: Create.BurningingPiece(ix, iy); Blast(); break; // факел
+		case 1001: Blast(); break; // bomb, lightning, alchemy, magic stick, blizzard
+		case 5000: SetTip(O_Bonus.SetRandomPieceTipWO(0)); break; // clover: another piece
+		case 6000: Create.BurningingPiece(ix, iy); Blast(); break; // torch
 		default:
-			if (ntip > 2000 && ntip < 2020) SetTip(ntip - 2000); // радуга, цветок, переключатель
+			if (ntip > 2000 && ntip < 2020) SetTip(ntip - 2000); // rainbow, flower, switch: that piece
 			break;
 		}
 	}
@@ -164,7 +162,7 @@ public class O_Piece : MonoBehaviour
 		Utilites.SetTextureCadrM(gameObject, O_Level.SetTipPieces(tip), filter.mesh);
 	}
 
-	// взрыв фигуры: очки, задание, осколки, урон соседним блокам и льду, ячейка свободна
+	// blast: score, the piece task, splinters, damage to the blocks and ice beside, the cell freed
 	// ==================================================================================
 	void Blast()
 	{
@@ -176,7 +174,7 @@ public class O_Piece : MonoBehaviour
 		O_Level.pieceBlastTime = Time.time;
 		O_Level.pieceBlastAmount++;
 		O_Level.topCollapseLocal++;
-		O_Level.pivotBonusTransform.localPosition = goTransform.localPosition;
+		O_Level.pivotBonusTransform.localPosition = gameObject.transform.localPosition;
 
 		O_M_LevelResult.piecesDestroyed++;
 		if (O_M_LevelResult.topCollapse < O_Level.topCollapseLocal) O_M_LevelResult.topCollapse = O_Level.topCollapseLocal;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class O_PieceFly : MonoBehaviour
 {
-	public int tip; // задание уровня, которое собирает фигура (1-3)
+	public int tip; // the piece task it counts for (1-3)
 	public float targetY;
 	public Transform targetTr;
 

@@ -3,7 +3,8 @@ using System.Collections;
 using UnityEngine;
 using Xunit;
 
-// Match-3 levels played from the adventure map. Levels 1 and 3 start with the same field (Load/Levels/Adventure):
+// Match-3 levels played from the adventure map. Levels 1 and 3 start with these pieces (Load/Levels/Adventure);
+// level 1 also has the block and the ice:
 //   x:  1 2 3 4
 //   y2: B A B B      A = piece 1 (the task: five of them), B = piece 2
 //   y3: A B A A      # = block (the block task), B* = piece under ice
@@ -35,8 +36,6 @@ public class Match3Tests : GameTest
 		Input.Click(O_Level.fieldPlane[ix, iy], 0);
 		Engine.Run(seconds);
 	}
-
-	static void Click(GameObject button) { Input.Click(button, 0); Engine.Run(Program.settle); }
 
 	static int Count(string name) { return Array.FindAll(Engine.Objects, delegate(GameObject g) { return g.name == name; }).Length; }
 	static int Pieces() { return Array.FindAll(Engine.Objects, delegate(GameObject g) { return g.GetComponent<O_Piece>() != null; }).Length; }
@@ -198,7 +197,7 @@ public class Match3Tests : GameTest
 		PlayLevel(3, 1);
 		Assert.Equal(100, O_Gameplay.amountMD[1]);
 
-		Click(O_M_Console.bMagic1);
+		Do("click bMagic1");
 		Assert.Equal(1, O_Gameplay.cursorMagicDeviceTip);
 		Assert.Equal(1, Count("curMagicDevice"));
 
@@ -220,19 +219,19 @@ public class Match3Tests : GameTest
 		Player.adventureCurrentLevel = 1;
 		Do("click bAdventure", "click bPlay", "wait 4");
 
-		Click(O_M_Console.bCoin);
+		Do("click bCoin");
 		Assert.Equal(13, O_Gameplay.cursorMagicDeviceTip);
-		Click(O_M_Console.bMagic1);
+		Do("click bMagic1");
 		Assert.Equal(9, O_Gameplay.amountMD[1]);
 		Assert.Equal(15, O_Gameplay.amountCouns);
 
 		float time = O_M_Console.timeGameplay;
-		Click(O_M_Console.bCoin);
-		Click(O_M_Console.bTimeBar);
+		Do("click bCoin");
+		Do("click bTimeBar");
 		Assert.True(O_M_Console.timeGameplay < time - 10);
 		Assert.Equal(5, O_Gameplay.amountCouns);
 
-		Click(O_M_Console.bCoin);
+		Do("click bCoin");
 		Assert.Equal(0, O_Gameplay.cursorMagicDeviceTip);
 		Assert.Empty(Engine.errors);
 	}
@@ -248,7 +247,8 @@ public class Match3Tests : GameTest
 		Do("wait 2");
 		Assert.Equal(time, O_M_Console.timeGameplay);
 
-		Click(GameObject.Find("_Tips_Tip=7"));
+		Input.Click(GameObject.Find("_Tips_Tip=7"), 0);
+		Engine.Run(2);
 		Assert.Equal(0, Count("_Tips_Tip=7"));
 		Assert.True(O_M_Console.timeGameplay > time);
 		Assert.Empty(Engine.errors);

@@ -6,53 +6,41 @@ public class O_Piece : MonoBehaviour
 	public int ix;
 	public int iy;
 
-	public int permitMoving; // the piece lies in its cell and may fall on
-	public int endOfMoving; // it has come to rest
-	public int endOfMoving2; // it has just fallen straight down: it may slide aside once
-
-	public float x;
-	public float xD;
-	public float y;
-	public float yD;
-
 	public float timeCr;
-	public float scale;
-
-	public bool analiz; // the piece is in the group being counted
 
 	// behaviour: 0 - waiting and falling, 100 - blasted
 	public int levelBehaviour;
 
+	private int permitMoving; // the piece lies in its cell and may fall on
+	private int endOfMoving; // it has come to rest
+	private int endOfMoving2; // it has just fallen straight down: it may slide aside once
+	private bool analiz; // the piece is in the group being counted
+
+	private float x, y, scale;
 	private Transform goTransform = null;
 
 	void Start()
 	{
 		goTransform = gameObject.transform;
-
-		xD = -(ix - 1);
-		x = xD;
-		yD = -(iy - 1);
-		y = yD;
+		x = -(ix - 1);
+		y = -(iy - 1);
 	}
 
 	void Update()
 	{
-		switch (levelBehaviour)
+		if (levelBehaviour != 0) return;
+
+		scale = Utilites.CurveValue3(scale, 1, 3);
+		float scaleReal = scale * O_Level.globalAlpha;
+		goTransform.localScale = new Vector3(scaleReal, scaleReal, scaleReal);
+
+		FoundCell(); MoveDown();
+
+		// its cell was clicked (O_FieldPlane.Click_Piece)
+		if (O_Level.fieldDim4[ix, iy] == 1)
 		{
-		case 0:
-			scale = Utilites.CurveValue3(scale, 1, 3);
-			float scaleReal = scale * O_Level.globalAlpha;
-			goTransform.localScale = new Vector3(scaleReal, scaleReal, scaleReal);
-
-			FoundCell(); MoveDown();
-
-			// its cell was clicked (O_FieldPlane.Click_Piece)
-			if (O_Level.fieldDim4[ix, iy] == 1)
-			{
-				O_Level.fieldDim4[ix, iy] = 0;
-				if (permitMoving == 1) Group(true);
-			}
-			break;
+			O_Level.fieldDim4[ix, iy] = 0;
+			if (permitMoving == 1) Group(true);
 		}
 	}
 
@@ -91,9 +79,9 @@ public class O_Piece : MonoBehaviour
 
 	void MoveDown()
 	{
-		xD = -(ix - 1);
+		float xD = -(ix - 1);
+		float yD = -(iy - 1);
 		x = Utilites.CurveValue3(x, xD, 4);
-		yD = -(iy - 1);
 		y = Utilites.CurveValue3(y, yD, iy / 2 + 4);
 		goTransform.localPosition = new Vector3(x, y, 0);
 

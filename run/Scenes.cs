@@ -26,6 +26,7 @@ public static class Scenes
 		Prefab("Bonuses/Prefabs/Bonus1000", "O_Bonus1000");
 		foreach (string m in new string[] { "ReadyGo", "ArtifactFound", "Perfect", "FlyTime", "AccuracyAmateur", "AllCoinsFound" })
 			Prefab("Prefabs/sm_" + m, "O_ShortMessage");
+		Prefab("Prefabs/Level", "O_Level");
 		// The hidden-object picture of Adventure/14: the objects to find are its children named ho<n> (O_LevelHO.AllHONeed).
 		Engine.RegisterPrefab("HO/6", delegate(GameObject g) { for (int i = 1; i <= 3; i++) g.transform.Find("ho" + i).localPosition = new Vector3(i, 0, 0); });
 	}

@@ -4,6 +4,7 @@
 //   key KEY[+KEY]   keys pressed (Unity KeyCode names; all but the last are held), e.g. key LeftAlt+F4
 //   type TEXT       typed text
 //   gui LABEL       a GUI control pressed by its label
+//   cell X Y        the mouse points at that cell of a match-3 field and the button is pressed
 //   wait SECONDS    time passes
 using System;
 using System.Collections.Generic;
@@ -52,6 +53,10 @@ public static class Program
 				Engine.Tick();
 				for (int i = 0; i < keys.Length - 1; i++) Input.HoldKey(Key(keys[i]), false);
 				break;
+			case "cell":
+				string[] xy = arg.Split(' ');
+				Input.Click(O_Level.fieldPlane[int.Parse(xy[0]), int.Parse(xy[1])], 0);
+				break;
 			case "type": Input.Type(arg); break;
 			case "gui": Input.PressControl(arg); break;
 			case "wait": wait = float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture); break;
@@ -82,6 +87,21 @@ public static class Program
 		return true;
 	}
 
+	// The match-3 field by rows: what stands in each cell (O_Level.fieldDim2: pieces below 100, bonuses, artefacts), * under ice.
+	static void Field(StringBuilder s)
+	{
+		for (int y = 0; y < 40; y++) {
+			StringBuilder row = new StringBuilder();
+			bool any = false;
+			for (int x = 0; x < 40; x++) {
+				if (!O_Level.fieldPlane[x, y]) { row.Append("    "); continue; }
+				any = true;
+				row.Append((O_Level.fieldDim2[x, y] + (O_Level.fieldDim3[x, y] > 0 ? "*" : "")).PadLeft(4));
+			}
+			if (any) s.Append("  field y" + y + ":" + row.ToString().TrimEnd() + "\n");
+		}
+	}
+
 	// The active scenes, menu tables and level objects, then the texts of the active objects and the GUI.
 	public static string Screen()
 	{
@@ -100,6 +120,7 @@ public static class Program
 				s.Append("  " + g.name + ": " + t.text.Replace("\n", " ") + "\n");
 		}
 		foreach (string d in GUI.drawn) s.Append("  (gui) " + d + "\n");
+		if (O_Level.level && Shown(O_Level.level)) Field(s);
 		return s.ToString();
 	}
 }

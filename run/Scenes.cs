@@ -49,9 +49,14 @@ public static class Scenes
 		intro.transform.Find("Cursor").gameObject.AddComponent("O_Cursor");
 	}
 
-	// Starts run in the order the scripts are added: the tables keep their references before O_Menu hides them.
+	// Scripts start and update in the order they are added: the level's O_Gameplay looks at a finished level
+	// before a table starts the next one; the tables keep their references before O_Menu hides them.
 	static void Gameplay()
 	{
+		GameObject gameplay = new GameObject("_Gameplay");
+		gameplay.AddComponent("O_Gameplay");
+		gameplay.transform.Find("Editor").gameObject.AddComponent("O_Editor");
+		gameplay.transform.Find("Temporary");
 		GameObject menu = new GameObject("_Menu");
 		menu.AddComponent("Player");
 		menu.AddComponent("mat");
@@ -60,10 +65,6 @@ public static class Scenes
 		menu.transform.Find("Camera2d").gameObject.AddComponent("O_Audio");
 		menu.transform.Find("Cursor").gameObject.AddComponent("O_Cursor");
 		foreach (string table in tables) menu.transform.Find(table).gameObject.AddComponent("O_" + table);
-		GameObject gameplay = new GameObject("_Gameplay");
-		gameplay.AddComponent("O_Gameplay");
-		gameplay.transform.Find("Editor").gameObject.AddComponent("O_Editor");
-		gameplay.transform.Find("Temporary");
 		menu.AddComponent("O_Menu");
 	}
 }

@@ -179,4 +179,39 @@ public class ProgressTests : GameTest
 		Assert.Equal(1, Player.adventureCurrentLevel);
 		Assert.Empty(Engine.errors);
 	}
+
+	// The arcade opened by set-up; its first level is won with two group clicks (its field as Adventure/1's).
+	[Fact]
+	public void ArcadeLevelIsPlayedAndItsResultGoesOnToTheNextLevel()
+	{
+		StartWithPlayer("Anna");
+		Player.arcadeLock = 1;
+
+		Do("click bArcade", "click bNext", "click level1", "click bPlay", "wait 8", "cell 1 4", "cell 3 4", "wait 8");
+		Assert.Equal("Arcade", O_Gameplay.gameMode);
+		Assert.Equal(92, O_Menu.menuLevel);
+		Do("click bClose", "click bClose", "wait 8");
+
+		Assert.Equal(100, O_Menu.menuLevel);
+		Assert.Equal(2, O_Gameplay.currentLevel);
+		Assert.True(Player.arcadeLevelStatus[1] >= 2);
+		Assert.Empty(Engine.errors);
+	}
+
+	// After an arcade level: the castles when its month is complete, the map when the next level is in another month.
+	[Fact]
+	public void ArcadeResultShowsTheCastlesOrTheMapAtTheEndOfAMonth()
+	{
+		StartWithPlayer("Anna");
+		Player.arcadeCurrentMonth = 1;
+		Player.arcadeCurrentLevel = 8;
+		for (int level = 1; level <= 7; level++) Player.arcadeLevelStatus[level] = 4;
+		O_M_LevelResult.GoNextArcade();
+		Assert.Equal(15, O_Menu.menuLevel);
+		Assert.Equal(1, O_Menu.showArcadeMCastle);
+
+		Player.arcadeLevelStatus[7] = 3;
+		O_M_LevelResult.GoNextArcade();
+		Assert.Equal(14, O_Menu.menuLevel);
+	}
 }

@@ -95,14 +95,14 @@ public class O_M_LevelResult : MonoBehaviour
 
         nextMonth = (int)Mathf.Floor((float) Player.arcadeCurrentLevel / 7.0f - 0.01f) + 1;
         if (nextMonth != Player.arcadeCurrentMonth)
-            nextMonth = 1;
+            nextMonth = 0;
 
         if (amount == 28 && Player.arcadeCastleLock[Player.arcadeCurrentMonth] == 0)
         {
             O_Menu.showArcadeMCastle    = Player.arcadeCurrentMonth;
             O_Menu.menuLevel            = 15;
         }
-        else if (nextMonth == 1)
+        else if (nextMonth == 0)
         {
             O_M_Arcade.U_M_Arcade();
             O_Menu.menuLevel = 14;

@@ -214,6 +214,22 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void F1DuringALevelOpensHelpAndCloseGoesBackToTheLevel()
+	{
+		StartWithPlayer("Anna");
+		Do("click bAdventure", "click bRelax", "click bClose", "click bNext", "click bPlay", "wait 8");
+
+		Do("key F1");
+		Assert.Equal(95, O_Menu.menuLevel);
+		Assert.True(Table("M_Help").active);
+		Do("click bClose");
+
+		Assert.Equal(100, O_Menu.menuLevel);
+		Assert.True(O_Gameplay.level);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void MoreGamesAndTheStudioLinkOpenTheirAddresses()
 	{
 		StartWithPlayer("Anna");

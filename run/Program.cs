@@ -87,6 +87,16 @@ public static class Program
 		return true;
 	}
 
+	// A text is seen when its renderer is on and neither it nor a parent is scaled to nothing.
+	static bool Seen(GameObject g)
+	{
+		Renderer r = g.GetComponent<Renderer>();
+		if (r != null && !r.enabled) return false;
+		for (Transform t = g.transform; t != null; t = t.parent)
+			if (t.localScale.x == 0 || t.localScale.y == 0) return false;
+		return true;
+	}
+
 	// The match-3 field by rows: what stands in each cell (O_Level.fieldDim2: pieces below 100, bonuses, artefacts), * under ice.
 	static void Field(StringBuilder s)
 	{
@@ -110,13 +120,13 @@ public static class Program
 		foreach (GameObject g in Engine.Objects) {
 			Transform p = g.transform.parent;
 			bool scene = p == null && g.name.StartsWith("_") && g.name != "_Menu" && g.name != "_Gameplay";
-			bool table = p != null && p.parent == null && (p.name == "_Menu" && g.name.StartsWith("M_") || p.name == "_Gameplay");
+			bool table = p != null && p.parent == null && (p.name == "_Menu" && g.name.StartsWith("M_") || p.name == "_Gameplay" && g.name.StartsWith("Level"));
 			if ((scene || table) && Shown(g)) shown.Add(g.name);
 		}
 		s.Append("[" + string.Join(" ", shown.ToArray()) + "]\n");
 		foreach (GameObject g in Engine.Objects) {
 			TextMesh t = g.GetComponent<TextMesh>();
-			if (t != null && t.text != null && t.text.Length > 0 && Shown(g))
+			if (t != null && t.text != null && t.text.Length > 0 && Shown(g) && Seen(g))
 				s.Append("  " + g.name + ": " + t.text.Replace("\n", " ") + "\n");
 		}
 		foreach (string d in GUI.drawn) s.Append("  (gui) " + d + "\n");

@@ -67,14 +67,14 @@ public static class Program
 
 	static KeyCode Key(string name) { return (KeyCode)Enum.Parse(typeof(KeyCode), name, true); }
 
-	// The active object of that name that a click can hit (it has an enabled collider).
+	// The shown object of that name that a click can hit (it has an enabled collider).
 	public static GameObject Button(string name)
 	{
 		GameObject any = null;
 		foreach (GameObject g in Engine.Objects) {
 			if (g.name != name || !Shown(g)) continue;
 			Collider c = g.GetComponent<Collider>();
-			if (c != null && c.enabled) return g;
+			if (c != null && c.enabled && Seen(g)) return g;
 			if (any == null) any = g;
 		}
 		return any;

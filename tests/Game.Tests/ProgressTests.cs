@@ -53,6 +53,41 @@ public class ProgressTests : GameTest
 		Assert.Empty(Engine.errors);
 	}
 
+	// Clicks a piece that has a same piece beside it until the match-3 level ends.
+	static void WinMatch3Level()
+	{
+		for (int click = 0; click < 60 && O_Menu.menuLevel == 100; click++) {
+			bool clicked = false;
+			for (int y = 1; y < 39 && !clicked; y++)
+				for (int x = 1; x < 39 && !clicked; x++) {
+					int t = O_Level.fieldDim2[x, y];
+					if (t > 0 && t < 100 && (O_Level.fieldDim2[x + 1, y] == t || O_Level.fieldDim2[x, y + 1] == t)) {
+						Do("cell " + x + " " + y);
+						clicked = true;
+					}
+				}
+			if (!clicked) Do("wait 1");
+		}
+	}
+
+	[Fact]
+	public void TheAdventureIsPlayedFromTheStartUpToThePayWall()
+	{
+		StartWithPlayer("Anna");
+		Do("click bAdventure", "click bRelax", "click bClose", "click bNext");
+		for (int level = 1; level <= 10; level++) {
+			Do("click bPlay", "wait 8");
+			WinMatch3Level();
+			Do("wait 8", "click bClose", "click bClose", "wait 2");
+			Assert.Equal(level + 1, Player.adventureCurrentLevel);
+		}
+
+		Do("click bPlay");
+		Assert.Equal(23, O_Menu.menuLevel);
+		Assert.True(Table("M_BuyNowELVINEX").active);
+		Assert.Empty(Engine.errors);
+	}
+
 	// Behind the pay wall: the test's own set-up puts the player at the level where the map puts the wall.
 	[Fact]
 	public void PayWallRefusesAWrongKeyAndOpensNothing()

@@ -74,6 +74,16 @@ public abstract class GameTest : IDisposable
 		Do("type " + name, "key Return");
 	}
 
+	// A player whose save already stands at that adventure level (past the pay wall above 11, by the test's
+	// own set-up) opens the adventure map.
+	protected static void MapAtLevel(int level, int difficulty)
+	{
+		StartWithPlayer("Anna");
+		Player.adventureCurrentLevel = level;
+		Player.adventureDifficulty = difficulty;
+		Do("click bAdventure");
+	}
+
 	protected static GameObject Table(string name) { return GameObject.Find("/_Menu/" + name); }
 	protected static string Shown(string table, string child)
 	{

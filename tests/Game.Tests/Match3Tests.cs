@@ -23,10 +23,8 @@ public class Match3Tests : GameTest
 	// A player further on the map.
 	static void PlayLevel(int level, int difficulty)
 	{
-		StartWithPlayer("Anna");
-		Player.adventureCurrentLevel = level;
-		Player.adventureDifficulty = difficulty;
-		Do("click bAdventure", "click bPlay");
+		MapAtLevel(level, difficulty);
+		Do("click bPlay");
 		Assert.True(RunUntil(delegate { return O_Level.levelBeh == 100; }, 10));
 	}
 

@@ -9,10 +9,8 @@ public class MiniGameTests : GameTest
 	// The player's save already stands at that level (past the pay wall of level 11); Play on the map opens it.
 	void PlayAdventureLevel(int level)
 	{
-		StartWithPlayer("Anna");
-		Player.adventureCurrentLevel = level;
-		Player.adventureDifficulty = 1;
-		Do("click bAdventure", "click bPlay", "wait 1");
+		MapAtLevel(level, 1);
+		Do("click bPlay", "wait 1");
 	}
 
 	static GameObject Level(string child) { return O_Gameplay.level.transform.Find(child).gameObject; }

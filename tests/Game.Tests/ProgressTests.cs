@@ -40,11 +40,7 @@ public class ProgressTests : GameTest
 	[Fact]
 	public void AdventureMapPastTheWallShowsItsEpisodeAndOpensTheChest()
 	{
-		StartWithPlayer("Anna");
-		Player.adventureCurrentLevel = 12;
-		Player.adventureDifficulty = 1;
-
-		Do("click bAdventure");
+		MapAtLevel(12, 1);
 		Assert.Equal(1, Player.adventureCurrentEpisode);
 		Assert.Equal("Adventure, level 12", Shown("M_Adventure", "textTable"));
 		Do("click bCoff");
@@ -92,11 +88,9 @@ public class ProgressTests : GameTest
 	[Fact]
 	public void PayWallRefusesAWrongKeyAndOpensNothing()
 	{
-		StartWithPlayer("Anna");
-		Player.adventureCurrentLevel = 11;
-		Player.adventureDifficulty = 1;
+		MapAtLevel(11, 1);
 
-		Do("click bAdventure", "click bPlay");
+		Do("click bPlay");
 		Assert.Equal(23, O_Menu.menuLevel);
 		Do("click bKey", "type 1234-5678-9012-3456-7890-1234", "click bOk");
 
@@ -143,10 +137,8 @@ public class ProgressTests : GameTest
 	[Fact]
 	public void WinningPastLevelTwelveOpensTheArcade()
 	{
-		StartWithPlayer("Anna");
-		Player.adventureCurrentLevel = 14;
-		Player.adventureDifficulty = 1;
-		Do("click bAdventure", "click bPlay", "wait 1", "click ho1", "click ho2", "click ho3", "wait 2", "click textClickAnywhere");
+		MapAtLevel(14, 1);
+		Do("click bPlay", "wait 1", "click ho1", "click ho2", "click ho3", "wait 2", "click textClickAnywhere");
 		Assert.Equal(1, Player.arcadeLock);
 
 		Do("key Escape", "click bArcade");
@@ -196,10 +188,8 @@ public class ProgressTests : GameTest
 	[Fact]
 	public void LastAdventureLevelEndsInTheOutroAndTheStump()
 	{
-		StartWithPlayer("Anna");
-		Player.adventureCurrentLevel = 181;
-		Player.adventureDifficulty = 1;
-		Do("click bAdventure", "click bPlay", "wait 4");
+		MapAtLevel(181, 1);
+		Do("click bPlay", "wait 4");
 
 		Do("click 01_Left", "click 02_Left", "click 03_Left", "click 04_Left", "click 05_Left", "click 06_Left", "wait 12");
 		Assert.Equal(1, Player.storyPersLock[11]);

@@ -136,14 +136,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> found = new List<Component>();
-			foreach (Component c in components)
-				if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
-			return found.ToArray();
-		}
-
 		// The quick accessors give a blank component where the object has none (its prefab is absent).
 		internal T Quick<T>() where T : Component
 		{
@@ -348,7 +340,6 @@ namespace UnityEngine
 			eulerAngles = new Vector3(pitch, yaw, 0);
 		}
 
-		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }

@@ -1758,6 +1758,7 @@ public class O_M_Adventure : MonoBehaviour {
 			nextButton				= true;
 			seasonOLD 				= "for update";
 			Player.adventureCurrentLevel++;			
+			Player.PlayerToGameplay();
 			O_Cursor.globalClickedObject					= null;		
 			break;
 		}

@@ -84,6 +84,13 @@ public abstract class GameTest : IDisposable
 		Do("click bAdventure");
 	}
 
+	protected Hashtable Plist(string path)
+	{
+		Hashtable h = new Hashtable();
+		PListSerializer.LoadPlistFromFile(config + "/" + path, h);
+		return h;
+	}
+
 	protected static GameObject Table(string name) { return GameObject.Find("/_Menu/" + name); }
 	protected static string Shown(string table, string child)
 	{

@@ -5,13 +5,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	Hashtable Plist(string path)
-	{
-		Hashtable h = new Hashtable();
-		PListSerializer.LoadPlistFromFile(config + "/" + path, h);
-		return h;
-	}
-
 	[Fact]
 	public void FirstPlayerIsCreatedFromATypedNameButNotFromAnEmptyOne()
 	{
@@ -36,21 +29,26 @@ public class MenuTests : GameTest
 		StartWithPlayer("Anna");
 		Player.arcadeLock = 1; // arcade opened earlier and autosaved
 		Player.Save(1);
+		Player.adventureScore = 990; // a result's total, not saved yet
 
 		Do("click bProfiles", "click playerName_2", "type Bob", "key Return");
 		Assert.Equal(2, O_Menu.currentPlayer);
+		Assert.Equal(990, Plist("Player_1_Anna/Player.plist")["adventureScore"]);
 		Assert.Equal(0, Plist("Player_2_Bob/Player.plist")["arcadeLock"]);
-		Player.adventureScore = 300;
+		Do("click bAdventure", "click bRelax", "click bClose", "click bNext", "key Escape");
 
 		Do("click bProfiles", "click playerName_1");
-		Assert.Equal(300, Plist("Player_2_Bob/Player.plist")["adventureScore"]);
+		Assert.Equal(1, Plist("Player_2_Bob/Player.plist")["adventureCurrentLevel"]);
 		Assert.Equal(1, O_Menu.currentPlayer);
-		Assert.Equal(0, Player.adventureScore);
+		Assert.Equal(0, Player.adventureCurrentLevel);
 		Assert.Equal(1, Player.arcadeLock);
 
 		Do("click bClose");
 		Assert.Equal(1, O_Menu.menuLevel);
 		Assert.Equal("Welcome, Anna", Shown("M_Menu", "playerName"));
+		Do("click bQuit", "click bOk");
+		Assert.Equal(0, Plist("Player_1_Anna/Player.plist")["adventureCurrentLevel"]);
+		Assert.Equal(990, Plist("Player_1_Anna/Player.plist")["adventureScore"]);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -73,12 +71,15 @@ public class MenuTests : GameTest
 	public void DeletingRemovesTheProfileAndTheLastOneLeadsToTheNewPlayerScreen()
 	{
 		StartWithPlayer("Anna");
+		Do("click bAdventure", "click bRelax", "click bClose", "click bNext", "key Escape");
 		Do("click bProfiles", "click playerName_2", "type Bob", "key Return");
 
 		Do("click bProfiles", "click bDelete", "click bOk");
 		Assert.False(Directory.Exists(config + "/Player_2_Bob"));
 		Assert.Equal(2, O_Menu.menuLevel);
 		Assert.Equal(1, O_Menu.currentPlayer);
+		Do("click playerName_1");
+		Assert.Equal(1, Plist("Player_1_Anna/Player.plist")["adventureCurrentLevel"]);
 
 		Do("click bDelete", "click bOk");
 		Assert.False(Directory.Exists(config + "/Player_1_Anna"));

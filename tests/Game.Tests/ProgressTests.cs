@@ -16,6 +16,11 @@ public class ProgressTests : GameTest
 		Assert.Equal(2, Player.adventureDifficulty);
 		Assert.Equal(12, O_Menu.menuLevel);
 		Assert.True(Table("M_Adventure").active);
+
+		Do("key Escape", "click bAdventure");
+		Assert.Equal(9, O_Menu.menuLevel);
+		Do("click bRelax", "click bClose", "key Escape", "click bQuit", "click bOk");
+		Assert.Equal(1, Plist("Player_1_Anna/Player.plist")["adventureDifficulty"]);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -25,6 +30,7 @@ public class ProgressTests : GameTest
 		StartWithPlayer("Anna");
 		Do("click bAdventure", "click bRelax", "click bClose");
 		Assert.Equal("Adventure, level 0", Shown("M_Adventure", "textTable"));
+		Do("key Escape", "click bAdventure", "click bClose");
 
 		Do("click bNext");
 		Assert.Equal(1, Player.adventureCurrentLevel);
@@ -33,6 +39,8 @@ public class ProgressTests : GameTest
 
 		Do("key Escape");
 		Assert.Equal(1, O_Menu.menuLevel);
+		Do("click bQuit", "click bOk");
+		Assert.Equal(1, Plist("Player_1_Anna/Player.plist")["adventureCurrentLevel"]);
 		Assert.Empty(Engine.errors);
 	}
 

@@ -295,6 +295,7 @@ public class Player : MonoBehaviour {
 			for (int n1 = 0; n1 <= 30; n1 ++) {
 				wallpaperSetV[n1] = (int) playerHash[n]["wall" + n1];
 			}
+			PlayerToGameplay();
 		}
 	}
 	

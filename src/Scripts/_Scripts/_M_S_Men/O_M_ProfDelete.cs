@@ -65,6 +65,7 @@ public class O_M_ProfDelete : MonoBehaviour
             if(O_Menu.playerName[i] != string.Empty)  {
                 have = true;
                 O_Menu.currentPlayer = i;
+                Player.Load(O_Menu.currentPlayer);
                 break;
             }
         }

@@ -125,6 +125,7 @@ public class O_M_ProfNew : MonoBehaviour
             
             case bOkName:   
                 if(namePermit)  {
+                    Player.Save(O_Menu.currentPlayer);
                     Player.CreateNew(O_M_Profiles.newCurrentPlayer, newName);
                     O_Menu.currentPlayer = O_M_Profiles.newCurrentPlayer;
                     Player.SetCurrent();

@@ -45,6 +45,7 @@ public class O_M_Difficulty : MonoBehaviour
 	{	switch (name)
 		{	case bCloseName:
 			{	O_M_Adventure.U_M_Adventure();
+				Player.PlayerToGameplay();
 				Create.ScreenChange();
 				O_Menu.menuLevel = 12;
 				O_Cursor.globalClickedObject = null;

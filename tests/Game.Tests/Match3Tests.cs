@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using UnityEngine;
 using Xunit;
 
@@ -66,9 +65,7 @@ public class Match3Tests : GameTest
 		Assert.Equal("1", Shown("M_LevelResult", "textBlocksDestroyed2"));
 		Assert.Equal("900", Shown("M_LevelResult", "textTimeBonus2"));
 		Assert.Equal("990", Shown("M_LevelResult", "textTotalScore2"));
-		Hashtable player = new Hashtable();
-		PListSerializer.LoadPlistFromFile(config + "/Player_1_Anna/Player.plist", player);
-		Assert.Equal(2, player["adventureCurrentLevel"]);
+		Assert.Equal(2, Plist("Player_1_Anna/Player.plist")["adventureCurrentLevel"]);
 
 		Do("click bClose", "wait 2");
 		Assert.Equal(12, O_Menu.menuLevel);
@@ -182,9 +179,7 @@ public class Match3Tests : GameTest
 
 		Assert.Equal(1, O_Menu.menuLevel);
 		Assert.Equal(0, Count("Level"));
-		Hashtable player = new Hashtable();
-		PListSerializer.LoadPlistFromFile(config + "/Player_1_Anna/Player.plist", player);
-		Assert.Equal(1, player["adventureCurrentLevel"]);
+		Assert.Equal(1, Plist("Player_1_Anna/Player.plist")["adventureCurrentLevel"]);
 		Assert.Empty(Engine.errors);
 	}
 

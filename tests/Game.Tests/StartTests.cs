@@ -31,10 +31,7 @@ public class StartTests : GameTest
 		Do("click bQuit", "click bOk");
 
 		Assert.True(Engine.quit);
-		Hashtable player = new Hashtable(), cfg = new Hashtable(), scores = new Hashtable();
-		PListSerializer.LoadPlistFromFile(config + "/Player_1_Anna/Player.plist", player);
-		PListSerializer.LoadPlistFromFile(config + "/Config.plist", cfg);
-		PListSerializer.LoadPlistFromFile(config + "/Scores.plist", scores);
+		Hashtable player = Plist("Player_1_Anna/Player.plist"), cfg = Plist("Config.plist"), scores = Plist("Scores.plist");
 		Assert.Equal(1234, player["adventureScore"]);
 		Assert.Equal("Anna", cfg["Player_1"]);
 		Assert.Equal(10, scores.Count / 3);
@@ -49,9 +46,7 @@ public class StartTests : GameTest
 		Do("key LeftAlt+F4");
 
 		Assert.True(Engine.quit);
-		Hashtable player = new Hashtable();
-		PListSerializer.LoadPlistFromFile(config + "/Player_1_Anna/Player.plist", player);
-		Assert.Equal(77, player["arcadeScore"]);
+		Assert.Equal(77, Plist("Player_1_Anna/Player.plist")["arcadeScore"]);
 		Assert.True(File.Exists(config + "/Scores.plist"));
 	}
 }

@@ -204,6 +204,12 @@ public class ProgressTests : GameTest
 		Assert.True(O_Gameplay.endAdventure);
 		Do("click bClose");
 		Assert.Equal(22, O_Menu.menuLevel);
+		// Closed early, the last level won again (by set-up): the outro counts only its own five pictures.
+		Do("key Escape");
+		Player.adventureCurrentLevel = 181;
+		Do("click bAdventure", "click bPlay", "wait 4");
+		Do("click 01_Left", "click 02_Left", "click 03_Left", "click 04_Left", "click 05_Left", "click 06_Left", "wait 12", "click bClose");
+		Assert.Equal(5, O_M_Outro.countLoadedTex);
 		for (int page = 0; page < 12 && O_Menu.menuLevel == 22; page++) Do("wait 4", "click textTable");
 		Do("wait 2");
 

@@ -99,6 +99,7 @@ public class O_M_Outro : MonoBehaviour
             // <------------------------------------------------
             // START 
             case 10:
+                countLoadedTex = 0;
                 StartCoroutine(LoadTexture("Texture/Story/PersAdventure0.png",  matPers0));
                 StartCoroutine(LoadTexture("Texture/Story/PersAdventure12.png", matPers12));
                 StartCoroutine(LoadTexture("Texture/Story/PersAdventure13.png", matPers13));
@@ -581,10 +582,10 @@ public class O_M_Outro : MonoBehaviour
         table.renderer.material.color = new Color(1, 1, 1, alphaTable);
         
         if(alphaTable == 0)  {
-            textTable.renderer.enabled = false;
+            table.renderer.enabled = false;
         }
         else {
-            textTable.renderer.enabled = true;
+            table.renderer.enabled = true;
         }
     }
 

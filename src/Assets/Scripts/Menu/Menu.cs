@@ -34,6 +34,7 @@ public class O_M_Profiles : MonoBehaviour {
 					Player.Save(O_Menu.currentPlayer);
 					O_Menu.currentPlayer = i;
 					Player.Load(O_Menu.currentPlayer);
+					O_Cursor.globalClickedObject = null;
 				} else {
 					newCurrentPlayer = i;
 					O_M_ProfNew.U_M_ProfNew();

@@ -26,7 +26,7 @@ public class O_M_Loading : MonoBehaviour {
         plane2.transform.Rotate (0, 0, -20 * dt);
         if (!CallNativeCode.bfgModulesIsActive() && levelBeh == -1)
         {
-	        levelBeh = 0;
+	        levelBeh = splash1 != null ? 0 : 40;
         }
 
         switch (levelBeh)

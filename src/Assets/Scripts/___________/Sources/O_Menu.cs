@@ -733,7 +733,7 @@ public class O_Menu : MonoBehaviour
 		Utilites.HashSet(O_Menu.configHash, "ShowTips", O_Menu.showTips);
 		Utilites.HashSet(O_Menu.configHash, "CurrentPlayerNumber", O_Menu.currentPlayer);
 		Utilites.HashSet(O_Menu.configHash, "ResolutionValue", O_Menu.resolutionValue);
-		Utilites.HashSet(O_Menu.configHash, "ResolutionIndex", O_Menu.showTips);
+		Utilites.HashSet(O_Menu.configHash, "ResolutionIndex", O_Menu.resolutionIndex);
 		string path = O_Menu.pathConfig + "/Config.plist";
 		PListSerializer.SavePlistToFile(path, O_Menu.configHash);
 		Player.GameplayToPlayer();
@@ -775,7 +775,7 @@ public class O_Menu : MonoBehaviour
 		} else {
 			O_Menu.language = "English";
 		}
-		O_Menu.moreGames = (bool)hashtable["MoreGames"];
+		O_Menu.moreGames = hashtable["MoreGames"] != null && (bool)hashtable["MoreGames"];
 		O_Menu.moreGamesURL1 = (string)hashtable["MoreGamesUrl1"];
 		O_Menu.moreGamesURL2 = (string)hashtable["MoreGamesUrl2"];
 		O_Menu.SetCheats();

@@ -56,7 +56,7 @@ public class O_M_BuyNow : MonoBehaviour
 				{
 				flashTime = Time.time;
 				flashCount++;
-				if (flashCount>=14){flashCount=0;}
+				if (flashCount>=15){flashCount=0;}
 				switch (flashCount)
 					{
 					case 1: Create.Flash(0.8475908f, 1.576312f, 1, 0, gameObject);	break;

@@ -31,6 +31,7 @@ public class O_M_BuyNowELVINEX : MonoBehaviour
 								{O_Clicked(O_Cursor.globalClickedObject.name);}
 								
 				FX ();
+				Flash();
 			}		
 
 		void Flash ()

@@ -87,6 +87,7 @@ public class O_M_ProfNew : MonoBehaviour
                 textAlreadyExist.transform.localScale = new Vector3(0.5f, 1, 1);
             }
         }
+        else  { textAlreadyExist.transform.localScale = new Vector3(0, 0, 0); }
         if(namePermit == ggg)  {
             UMenu.ButtonLight(bOk);
         }

@@ -191,6 +191,8 @@ public class O_Intro1: MonoBehaviour
 		Material m = new Material(Shader.Find("Transparent/Diffuse"));
 		mat_pen[i] = m;
 		mat_pen[i].mainTexture = www.assetBundle.mainAsset as Texture2D;
+		www.assetBundle.Unload(false);
+		www.Dispose();
 		Debug.Log("count_loaded_tex=" + count_loaded_tex + ", count_load_tex=" + count_load_tex + ", matAssigned=" + matAssigned);
 		
 		count_loaded_tex++;
@@ -220,6 +222,8 @@ public class O_Intro1: MonoBehaviour
 		Debug.Log("url=" + url);
 		
 		mmm.mainTexture = www.assetBundle.mainAsset as Texture2D;
+		www.assetBundle.Unload(false);
+		www.Dispose();
 		count_loaded_tex++;
 		if(count_loaded_tex == count_load_tex)
 		{
@@ -253,6 +257,7 @@ public class O_Intro1: MonoBehaviour
 		
 		yield return www;
 		mmm.mainTexture = www.texture;
+		www.Dispose();
 		count_loaded_tex++;
 		if(count_loaded_tex == count_load_tex)
 		{

@@ -147,6 +147,7 @@ public class O_M_Tips : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
         matPers.mainTexture = www.texture;
+        www.Dispose();
         texPers = matPers.mainTexture;
     }
     IEnumerator LoadPlaneTexture(string texName)
@@ -155,6 +156,7 @@ public class O_M_Tips : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
         mat1.mainTexture = www.texture;
+        www.Dispose();
         tex1 = mat1.mainTexture;
     }
     void C_Other()

@@ -267,6 +267,7 @@ public class O_M_Adventure : MonoBehaviour {
 		yield return www;
 		Texture2D	newTex										= new Texture2D(1024,1024,TextureFormat.DXT5,false);
 		www.LoadImageIntoTexture(newTex);
+		if(persTex[tip] != null) Destroy(persTex[tip]);
 		persTex[tip]			= newTex;		
 		
 		mater.mainTexture		= persTex[tip];		

@@ -279,11 +279,11 @@ public class O_M_IntroOLD : MonoBehaviour
 			break;
 				
 			case 2:
-				if(z_text.renderer.material != matIntro)
+				if(z_text.renderer.sharedMaterial.mainTexture != matIntro.mainTexture)
 				{
 					z_text.renderer.material = matIntro;
 				}
-				if(boderText.renderer.material != mat1)
+				if(boderText.renderer.sharedMaterial.mainTexture != mat1.mainTexture)
 				{
 					boderText.renderer.material = mat1;
 				}
@@ -302,7 +302,7 @@ public class O_M_IntroOLD : MonoBehaviour
 			break;
 
 			case 3:
-				if(textClickAnywhere.renderer.material != matIntro)
+				if(textClickAnywhere.renderer.sharedMaterial.mainTexture != matIntro.mainTexture)
 				{
 					textClickAnywhere.renderer.material = matIntro;
 				}
@@ -658,8 +658,9 @@ public class O_M_IntroOLD : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
 		mat1.mainTexture = www.texture;
-		matRingFlowers.mainTexture = www.texture;
+		matRingFlowers.mainTexture = mat1.mainTexture;
         tex1 = mat1.mainTexture;
+		www.Dispose();
 	}
 	
 	IEnumerator LoadTexture2()
@@ -668,9 +669,10 @@ public class O_M_IntroOLD : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
 		mat2.mainTexture = www.texture;
+		www.Dispose();
 		tex2 = mat2.mainTexture;
 		
-		matRing.mainTexture = www.texture;
+		matRing.mainTexture = tex2;
 		mat1_1.mainTexture = tex2;
 	}
 

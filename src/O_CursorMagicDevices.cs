@@ -133,5 +133,6 @@ public class O_CursorMagicDevices : MonoBehaviour {
 				tempAs.clip=audioClip;
 				tempAs.loop=true;
 				tempAs.volume=O_Menu.soundVolume;
+				tempAs.Play();
 		}
 }

@@ -93,8 +93,8 @@ public class O_Bonus : MonoBehaviour {
 		case 100: cadrOffset = 0;  break;
 		case 101: cadrOffset = 32; break;
 		case 102: cadrOffset = 64; break;
-		case 103: cadrOffset = 96; break;
-		case 104: cadrOffset = 96; yawOffset=180; break;
+		case 103: cadrOffset = 96; yawOffset=180; break;
+		case 104: cadrOffset = 96; break;
 		case 105: cadrOffset = 128; break;
 		case 106: cadrOffset = 160; break;
 		case 107: cadrOffset = 192; break;		

@@ -52,7 +52,7 @@ public class O_BurningingPiece : MonoBehaviour {
 	   //=====================================
        case 0: 
              scale = Utilites.CurveValue3 (scale, 1.5f, 1); 
-             if (scale==1.2f) levelBehaviour=1;
+             if (scale>=1.2f) levelBehaviour=1;
        break;
 
        // конус устанавливается 

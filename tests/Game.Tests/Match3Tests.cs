@@ -115,6 +115,13 @@ public class Match3Tests : GameTest
 		Assert.Equal(16, Pieces());
 		for (int ix = 1; ix <= 4; ix++)
 			for (int iy = 2; iy <= 5; iy++) Assert.NotEqual(0, O_Level.fieldDim2[ix, iy]);
+
+		// a left and a right petard set off by a blast beside them fly off the field and are gone
+		O_Level.C_Bonus(1, 1, 103);
+		O_Level.C_Bonus(4, 1, 104);
+		foreach (GameObject b in Array.FindAll(Engine.Objects, delegate(GameObject g) { return g.name == "bonus"; })) b.SendMessage("ApplyDamage", 1);
+		Engine.Run(12);
+		Assert.Equal(0, Count("_enabledBonus"));
 	}
 
 	[Fact]
@@ -192,6 +199,7 @@ public class Match3Tests : GameTest
 		Do("click bMagic1");
 		Assert.Equal(1, O_Gameplay.cursorMagicDeviceTip);
 		Assert.Equal(1, Count("curMagicDevice"));
+		Assert.True(GameObject.Find("curMagicDevice").GetComponent<AudioSource>().isPlaying);
 
 		ClickCell(2, 3, 0.1f);
 		Assert.Equal(0, O_Gameplay.amountMD[1]);

@@ -68,6 +68,8 @@ public class MiniGameTests : GameTest
 	{
 		PlayAdventureLevel(23);
 		Assert.Equal("LevelSP", O_Gameplay.level.name);
+		Transform bg = O_Menu.back.transform.Find("BG014");
+		Assert.Same(bg.Find("pers1").renderer.material, bg.Find("pers12").renderer.material);
 		Assert.True(O_M_Console.borderSDtask.active && O_M_Console.bSkip.active && !O_M_Console.textHOTask.active);
 		Do("wait 4");
 		Assert.False(Level("All_Left/Objects_Left/01_Left").renderer.enabled);

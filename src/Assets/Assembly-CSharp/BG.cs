@@ -570,6 +570,9 @@ public class BGa : MonoBehaviour
 				case "pers7":
 				case "pers8":
 				case "pers9":
+				case "pers10":
+				case "pers11":
+				case "pers12":
 					child.renderer.material = matPers;
 					break;
 			}			

@@ -316,7 +316,7 @@ public class Create : MonoBehaviour
 
     float pageDelay = 0;
     
-    Texture2D tex = new Texture2D(1024, 1024, TextureFormat.RGB24, false);
+    Texture2D tex = new Texture2D(Screen.width > 1024 ? Screen.width : 1024, Screen.height > 1024 ? Screen.height : 1024, TextureFormat.RGB24, false);
     Rect rect = new Rect(0, 0, Screen.width, Screen.height);
     tex.ReadPixels(rect, 0, 0, false);
     tex.Compress(false);

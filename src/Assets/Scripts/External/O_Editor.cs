@@ -154,42 +154,42 @@ public class O_Editor : MonoBehaviour
 		GUI.Box(new Rect(0, 0, 180, 700), string.Empty);
 
 		GUI.Label(new Rect(10, 220, 40, 20), "Pers1");
-		O_Level.consPers1 = Convert.ToInt32(GUI.TextField(new Rect(50, 220, 34, 20), string.Empty + O_Level.consPers1, 25));
+		O_Level.consPers1 = ToInt32(GUI.TextField(new Rect(50, 220, 34, 20), string.Empty + O_Level.consPers1, 25));
 		GUI.Label(new Rect(10, 240, 40, 20), "Pers2");
-		O_Level.consPers2 = Convert.ToInt32(GUI.TextField(new Rect(50, 240, 34, 20), string.Empty + O_Level.consPers2, 25));
+		O_Level.consPers2 = ToInt32(GUI.TextField(new Rect(50, 240, 34, 20), string.Empty + O_Level.consPers2, 25));
 		GUI.Label(new Rect(10, 260, 40, 20), "Pers3");
-		O_Level.consPers3 = Convert.ToInt32(GUI.TextField(new Rect(50, 260, 34, 20), string.Empty + O_Level.consPers3, 25));
+		O_Level.consPers3 = ToInt32(GUI.TextField(new Rect(50, 260, 34, 20), string.Empty + O_Level.consPers3, 25));
 
 		GUI.Label(new Rect(90, 220, 40, 20), "MD 1");
-		O_Level.consMagic1 = Convert.ToInt32(GUI.TextField(new Rect(130, 220, 34, 20), string.Empty + O_Level.consMagic1, 25));
+		O_Level.consMagic1 = ToInt32(GUI.TextField(new Rect(130, 220, 34, 20), string.Empty + O_Level.consMagic1, 25));
 		GUI.Label(new Rect(90, 240, 40, 20), "MD 2");
-		O_Level.consMagic2 = Convert.ToInt32(GUI.TextField(new Rect(130, 240, 34, 20), string.Empty + O_Level.consMagic2, 25));
+		O_Level.consMagic2 = ToInt32(GUI.TextField(new Rect(130, 240, 34, 20), string.Empty + O_Level.consMagic2, 25));
 		GUI.Label(new Rect(90, 260, 40, 20), "MD 3");
-		O_Level.consMagic3 = Convert.ToInt32(GUI.TextField(new Rect(130, 260, 34, 20), string.Empty + O_Level.consMagic3, 25));
+		O_Level.consMagic3 = ToInt32(GUI.TextField(new Rect(130, 260, 34, 20), string.Empty + O_Level.consMagic3, 25));
 
 		GUI.Label(new Rect(10, 300, 40, 20), "TimeL");
-		O_Level.timeLevel = Convert.ToInt32(GUI.TextField(new Rect(50, 300, 34, 20), string.Empty + O_Level.timeLevel, 25));
+		O_Level.timeLevel = ToInt32(GUI.TextField(new Rect(50, 300, 34, 20), string.Empty + O_Level.timeLevel, 25));
 		GUI.Label(new Rect(90, 300, 40, 20), "Tips");
-		O_Gameplay.tipTipsOnThisLevel = Convert.ToInt32(GUI.TextField(new Rect(120, 300, 34, 20), string.Empty + O_Gameplay.tipTipsOnThisLevel, 25));
+		O_Gameplay.tipTipsOnThisLevel = ToInt32(GUI.TextField(new Rect(120, 300, 34, 20), string.Empty + O_Gameplay.tipTipsOnThisLevel, 25));
 
 		int offset = 320;
 		GUI.Label(new Rect(10, offset, 100, 20), "taskLevel1 Block");
-		O_Level.taskLevel1 = Convert.ToInt32(GUI.TextField(new Rect(120, offset, 20, 20), string.Empty + O_Level.taskLevel1, 25));
+		O_Level.taskLevel1 = ToInt32(GUI.TextField(new Rect(120, offset, 20, 20), string.Empty + O_Level.taskLevel1, 25));
 		offset = 340;
 		GUI.Label(new Rect(10, offset, 100, 20), "taskLevel2 Cell");
-		O_Level.taskLevel2 = Convert.ToInt32(GUI.TextField(new Rect(120, offset, 20, 20), string.Empty + O_Level.taskLevel2, 25));
+		O_Level.taskLevel2 = ToInt32(GUI.TextField(new Rect(120, offset, 20, 20), string.Empty + O_Level.taskLevel2, 25));
 		offset = 360;
 		GUI.Label(new Rect(10, offset, 100, 20), "taskLevel3_1_Tip");
-		O_Level.taskLevel3_1_Tip = Convert.ToInt32(GUI.TextField(new Rect(110, offset, 20, 20), string.Empty + O_Level.taskLevel3_1_Tip, 25));
-		O_Level.taskLevel3_1 = Convert.ToInt32(GUI.TextField(new Rect(130, offset, 40, 20), string.Empty + O_Level.taskLevel3_1, 25));
+		O_Level.taskLevel3_1_Tip = ToInt32(GUI.TextField(new Rect(110, offset, 20, 20), string.Empty + O_Level.taskLevel3_1_Tip, 25));
+		O_Level.taskLevel3_1 = ToInt32(GUI.TextField(new Rect(130, offset, 40, 20), string.Empty + O_Level.taskLevel3_1, 25));
 		offset = 380;
 		GUI.Label(new Rect(10, offset, 100, 20), "taskLevel3_2_Tip");
-		O_Level.taskLevel3_2_Tip = Convert.ToInt32(GUI.TextField(new Rect(110, offset, 20, 20), string.Empty + O_Level.taskLevel3_2_Tip, 25));
-		O_Level.taskLevel3_2 = Convert.ToInt32(GUI.TextField(new Rect(130, offset, 40, 20), string.Empty + O_Level.taskLevel3_2, 25));
+		O_Level.taskLevel3_2_Tip = ToInt32(GUI.TextField(new Rect(110, offset, 20, 20), string.Empty + O_Level.taskLevel3_2_Tip, 25));
+		O_Level.taskLevel3_2 = ToInt32(GUI.TextField(new Rect(130, offset, 40, 20), string.Empty + O_Level.taskLevel3_2, 25));
 		offset = 400;
 		GUI.Label(new Rect(10, offset, 100, 20), "taskLevel3_3_Tip");
-		O_Level.taskLevel3_3_Tip = Convert.ToInt32(GUI.TextField(new Rect(110, offset, 20, 20), string.Empty + O_Level.taskLevel3_3_Tip, 25));
-		O_Level.taskLevel3_3 = Convert.ToInt32(GUI.TextField(new Rect(130, offset, 40, 20), string.Empty + O_Level.taskLevel3_3, 25));
+		O_Level.taskLevel3_3_Tip = ToInt32(GUI.TextField(new Rect(110, offset, 20, 20), string.Empty + O_Level.taskLevel3_3_Tip, 25));
+		O_Level.taskLevel3_3 = ToInt32(GUI.TextField(new Rect(130, offset, 40, 20), string.Empty + O_Level.taskLevel3_3, 25));
 
 		offset = 400;
 		for (int i = 1; i <= 19; i++) 
@@ -285,6 +285,14 @@ public class O_Editor : MonoBehaviour
 			gtip = 1;
 		}
 		GUI.DragWindow();
+	}
+
+	// a cleared field reads 0 and a typed non-digit is left out, so the window is still drawn
+	private static int ToInt32(string text)
+	{
+		int value;
+		int.TryParse(System.Text.RegularExpressions.Regex.Replace(text, "[^-0-9]", string.Empty), out value);
+		return value;
 	}
 
 	public static void ReloadLevel()

@@ -17,7 +17,7 @@ public class O_FlyButterfly : MonoBehaviour {
 
 				void Update () {
 
-								b.transform.localScale = new Vector3 (0.6f+Mathf.PingPong (Time.time*3, 0.4f), b.transform.localScale.y);
+								b.transform.localScale = new Vector3 (0.6f+Mathf.PingPong (Time.time*3, 0.4f), b.transform.localScale.y, b.transform.localScale.z);
 
 
 								if (!gameObject.animation.isPlaying) {

@@ -55,6 +55,7 @@ public class O_Witchcraft : MonoBehaviour {
 					break;
 									case 4: 
 				if (Time.time - timeCr > 1f) {
+												level=5;timeCr = Time.time;
 				}
 									break;
 								case 5: if(Time.time - timeCr > 2){

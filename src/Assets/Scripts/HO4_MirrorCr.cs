@@ -26,7 +26,7 @@ public class HO4_MirrorCr : MonoBehaviour {
 			x = Utilites.CurveValue3 (x, xTarget, xSpeed);
 			y = Utilites.CurveValue3 (y, yTarget, ySpeed);
 			goTr.localPosition = new Vector3 (x, y, z);
-			if (xTarget != x && yTarget != y) {
+			if (xTarget != x || yTarget != y) {
 				roll += 200 * delta * 4;
 				goTr.eulerAngles = new Vector3 (0, 0, roll);
 			} else {

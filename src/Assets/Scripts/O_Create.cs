@@ -245,6 +245,7 @@ public class Create : MonoBehaviour
   
     GameObject item = (GameObject)Instantiate(res.plane);
     item.transform.parent = O_Gameplay.level.transform;
+    item.transform.localPosition = new Vector3(x, y, item.transform.localPosition.z);
     item.renderer.material = mat;
     item.AddComponent("O_Clever");
   }

@@ -24,6 +24,7 @@ public class O_DisappearingBG : MonoBehaviour
 		}
 		if(alpha<0)
 		{	Destroy(tex);
+			Destroy(mat1);
 			Destroy(gameObject);
 		}
 	}

@@ -1826,7 +1826,7 @@ public class O_Level : MonoBehaviour
 		Utilites.HashSet (levelHash, "FieldPlane", cubeHash);
 		Utilites.HashSet (levelHash, "FieldPiece", pieceHash);
 
-		Utilites.HashSet (levelHash, "Level Name", "There is the level name");
+		Utilites.HashSet (levelHash, "Level Name", levelName);
 
 		Utilites.HashSet (levelHash, "tipTipsOnThisLevel", O_Gameplay.tipTipsOnThisLevel);
 

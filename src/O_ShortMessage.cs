@@ -20,7 +20,7 @@ public class O_ShortMessage : MonoBehaviour {
 								y = Utilites.CurveValue (y, yTarget, 8); //heading transformation
 								goTr.localPosition = new Vector3 (x, y, 10);
 				
-								if (!body.animation.isPlaying) {
+								if (body == null || !body.animation.isPlaying) {
 												switch (tip) {
 												case 1: 
 																break;
@@ -159,6 +159,6 @@ public class O_ShortMessage : MonoBehaviour {
 								case 8:
 												break;
 								}
-								body.animation.Play ();
+								if (body != null) body.animation.Play ();
 				}
 }

@@ -325,6 +325,7 @@ public class O_LevelSP : MonoBehaviour
         texCard.filterMode = FilterMode.Point;
 		www.LoadImageIntoTexture(texCard);
 		matCard.mainTexture = texCard;
+		www.Dispose();
 	}
 //★★★★★★★★★★★★★★★★★★★★★★★
     IEnumerator LoadTexture(int tip)
@@ -335,6 +336,7 @@ public class O_LevelSP : MonoBehaviour
 		matBase.mainTexture = www.texture;
 		texBase = matBase.mainTexture;
 		texBase.filterMode = FilterMode.Point;
+		www.Dispose();
 	}
 //★★★★★★★★★★★★★★★★★★★★★★★
     void HS_DiffObjS()

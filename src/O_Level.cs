@@ -39,9 +39,7 @@ public class O_Level : MonoBehaviour
 	public static int youNeedBonus2 = 0;
 	public static GameObject pivotBonus = null;
 
-	public static GameObject clickedObject = null;
 	public static GameObject level = null;
-	public static GameObject editor = null;
 	public static GameObject plane = null;
 	public static GameObject[,] fieldPlane = new GameObject[40, 40];
 	public static int[,] fieldDim = new int[40, 40];
@@ -75,8 +73,6 @@ public class O_Level : MonoBehaviour
 	public static float pieceBlastAmount;
 	public static float pieceBlastAmountSniper;
 	public static float pieceBlastTime;
-	public static float pieceBlastTip;
-	public static float pieceBlastTipOLD;
 	public static int amountBlock;
 	public static float calcNoMovedTime;
 	public static float calcNoMovedTime2;
@@ -1842,7 +1838,7 @@ public class O_Level : MonoBehaviour
 			createdBlock = amountBlock;
 		}
 		
-		Utilites.HashSet (levelHash, "GameType", 0);
+		Utilites.HashSet (levelHash, "GameType", GameType.MATCH3);
 		Utilites.HashSet (levelHash, "timeLevel", timeLevel);
 		Utilites.HashSet (levelHash, "timeLevelSave", timeLevelSave);
 		Utilites.HashSet (levelHash, "coinsTime", coinsTime);
@@ -1927,13 +1923,10 @@ public class O_Level : MonoBehaviour
 						fieldDim [ix, iy] = 1;
 					}
 				} else {
-					var newBlockTip = BlockElements.GetNewNum (blockTip);
-
-					fieldDim [ix, iy] = newBlockTip;
+					fieldDim [ix, iy] = BlockElements.GetNewNum (blockTip);
 				}
 			} else if (pieceTip != 99999) {
-				var newBorderTip = BorderElements.GetNewNum (pieceTip);
-				fieldDim [ix, iy] = SetNewBorder (newBorderTip);
+				fieldDim [ix, iy] = SetNewBorder (BorderElements.GetNewNum (pieceTip));
 			}
 		}
 		
@@ -1945,8 +1938,7 @@ public class O_Level : MonoBehaviour
 				ix = (int)vv.x;
 				iy = (int)vv.y;
 
-				var newPieceTip = PieceElements.GetNewNum (pieceTip);
-				fieldDim2 [ix, iy] = newPieceTip;
+				fieldDim2 [ix, iy] = PieceElements.GetNewNum (pieceTip);
 			}
 		}
 		
@@ -1959,8 +1951,6 @@ public class O_Level : MonoBehaviour
 					ix = (int)vv.x;
 					iy = (int)vv.y;
 					
-					var newBlockTip = BlockElements.GetNewNum (blockTip);
-
 					fieldDim3 [ix, iy] = 1;
 				}
 			}

@@ -2,9 +2,7 @@ using UnityEngine;
 
 public class BG : MonoBehaviour
 {
-  float posZ;
   float posZpart;
-  public static bool forbiddenDissBG = false; //запрещаем запускать отключение фона
   public static GameObject[] prefabBG = new GameObject[20];
   public static int episode, episodeOLD, episodeNEW;
   float timePart, timeChange;

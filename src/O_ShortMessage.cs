@@ -10,7 +10,6 @@ public class O_ShortMessage : MonoBehaviour {
 				private GameObject text4; //for Perfect!
 				public float x, y; //coordinates of the transformation of the object constraint
 				public float xTarget, yTarget; //coordinates of the transformation of the object constraint
-				private bool score;
 
 				private Transform goTr;
 
@@ -116,8 +115,7 @@ public class O_ShortMessage : MonoBehaviour {
 												text2 = body.transform.Find ("text2").gameObject;
 												text3 = body.transform.Find ("text3").gameObject;
 												text4 = body.transform.Find ("text4").gameObject;
-												int _R = Random.Range (1, 5);
-												switch (_R) {
+												switch (Random.Range (1, 5)) {
 												case 1: 
 																Destroy (text2);
 																Destroy (text3);

@@ -6,11 +6,6 @@ using System.Collections.Generic;
 public class Create : MonoBehaviour
 {
 
-  private static Dictionary<string, int> cx;
-  private static Dictionary<string, int> cy;
-  private static Dictionary<string, int> cz;
-  private static Dictionary<string, int> da;
-  private static Dictionary<string, int> db;
 
   
   public static void Level()
@@ -27,8 +22,6 @@ public class Create : MonoBehaviour
     GameObject prefab = null;
     
 
-    int gameTypeI = 0;
-      
     O_Gameplay.timeFreeze = false;
     O_Gameplay.currentTips = 0;
     O_M_Console.timeGameplay = 0;
@@ -44,19 +37,18 @@ public class Create : MonoBehaviour
     PListSerializer.LoadPlistFromFile(path, hash);
     
     O_Gameplay.tipTipsOnThisLevel = (float)hash["tipTipsOnThisLevel"];
-    gameTypeI = (int)hash["GameType"];
-    O_Gameplay.gameType = gameTypeI;
+    O_Gameplay.gameType = (int)hash["GameType"];
 
     O_Menu.Flurry(1);
     
     switch(O_Gameplay.gameType) {
-    case 0:
+    case GameType.MATCH3:
 
       level = (GameObject)Instantiate(res.level);
       level.gameObject.name = "Level";
       break;
       
-    case 1:
+    case GameType.HO:
     
       string path2 = "HO/" + (int)hash["HO_Type"];
       prefab = Resources.Load(path2) as GameObject;
@@ -70,7 +62,7 @@ public class Create : MonoBehaviour
       level.gameObject.name = "LevelHO";
       break;
       
-    case 2:
+    case GameType.SD:
 
       string path3 = "SD/" + (int)hash["SD_Type"];
       prefab = Resources.Load(path3) as GameObject;
@@ -83,7 +75,7 @@ public class Create : MonoBehaviour
       componentO_LevelSP.tip = (int)hash["SD_Type"];
       level.gameObject.name = "LevelSP";
       break;
-    case 3:
+    case GameType.PUZZLE:
 
       level = new GameObject();
       level.AddComponent("O_LevelPuzzle");
@@ -156,7 +148,7 @@ public class Create : MonoBehaviour
   }
   
   
-  public static void FlowsdsadasOIJOISDer(GameObject creator)
+  public static void Flower(GameObject creator)
   {
   
     GameObject flower = (GameObject)Instantiate(res.plane);
@@ -337,7 +329,7 @@ public class Create : MonoBehaviour
     GameObject addAnim = (GameObject)Instantiate(prefab);
     addAnim.transform.localPosition = new Vector3(0.005f, 0.005f, 5);
     
-    GameObject page = (GameObject)addAnim.transform.Find("M_Page/Page").gameObject;
+    GameObject page = addAnim.transform.Find("M_Page/Page").gameObject;
     page.renderer.material.mainTexture = tex;
     
     addAnim.SendMessage("SetDelay", pageDelay);
@@ -477,7 +469,7 @@ public class Create : MonoBehaviour
     GameObject target = (GameObject)Instantiate(but);
     target.gameObject.name = "flytarget";
 
-    GameObject child = (GameObject)butterflyObject.transform.Find("Sphere01").gameObject;
+    GameObject child = butterflyObject.transform.Find("Sphere01").gameObject;
     target.transform.parent = child.transform;
     target.transform.localPosition = new Vector3(0, 0, 5);
     target.transform.localEulerAngles = new Vector3(0, 0, -90);
@@ -560,7 +552,7 @@ public class Create : MonoBehaviour
   public static void BurningingPiece(int ix, int iy)
   {
     
-    GameObject piece = (GameObject)O_Menu.M_Console.transform.Find("M_Console/piece").gameObject;
+    GameObject piece = O_Menu.M_Console.transform.Find("M_Console/piece").gameObject;
     GameObject fieldObj = (GameObject)Instantiate(piece);
 
     fieldObj.transform.parent = O_Level.level.transform;
@@ -585,7 +577,7 @@ public class Create : MonoBehaviour
     ix = ix + 5;
     iy = iy-5;
     
-    GameObject piece = (GameObject)O_Menu.M_Console.transform.Find("M_Console/dagger").gameObject;
+    GameObject piece = O_Menu.M_Console.transform.Find("M_Console/dagger").gameObject;
     GameObject fieldObj = (GameObject)Instantiate(piece);
 
     fieldObj.transform.parent = O_Level.level.transform;
@@ -628,7 +620,7 @@ public class Create : MonoBehaviour
     ix = UnityEngine.Random.Range(ix-3, ix+2);
     iy = UnityEngine.Random.Range(iy-3, iy+2);
     
-    GameObject piece = (GameObject)O_Menu.M_Console.transform.Find("M_Console/icicle").gameObject;
+    GameObject piece = O_Menu.M_Console.transform.Find("M_Console/icicle").gameObject;
     GameObject fieldObj = (GameObject)Instantiate(piece);
 
     fieldObj.transform.parent = O_Level.level.transform;
@@ -1110,8 +1102,8 @@ public class Create : MonoBehaviour
     float z = creator.transform.localPosition.z;
     particle.transform.localPosition = new Vector3(x, y, z);
     
-    O_Bonus1000 olf = particle.GetComponent("O_Bonus1000") as O_Bonus1000;
-    olf.tip = tip;
+    O_Bonus1000 componentO_Bonus1000 = particle.GetComponent("O_Bonus1000") as O_Bonus1000;
+    componentO_Bonus1000.tip = tip;
   }
 
   public static void Sparks(GameObject creator, int tip)

@@ -34,7 +34,6 @@ public class BGa : MonoBehaviour
 	private float alpha5LevelBeh2;
 	private GameObject[] castle = new GameObject[14];	
 	private GameObject[] obj = new GameObject[9];	
-	private static System.Collections.Generic.Dictionary<string, int> bi;
 	
 	void Update ()
 	{		
@@ -388,7 +387,7 @@ public class BGa : MonoBehaviour
 			
 		yield return www;
 		
-		matBase.mainTexture  = (Texture)www.texture;
+		matBase.mainTexture  = www.texture;
 		texBase = matBase.mainTexture;
 		
 	}
@@ -401,7 +400,7 @@ public class BGa : MonoBehaviour
 			
 		yield return www;
 		
-		matSky.mainTexture  = (Texture)www.texture;
+		matSky.mainTexture  = www.texture;
 		texSky = matSky.mainTexture;		
 	}
 	
@@ -411,7 +410,7 @@ public class BGa : MonoBehaviour
 		WWW www = new WWW(url);
 		www.threadPriority = ThreadPriority.Low;					
 		yield return www;					
-		matPers.mainTexture  = (Texture)www.texture;
+		matPers.mainTexture  = www.texture;
 		texPers = matPers.mainTexture;			
 	}
 
@@ -495,7 +494,7 @@ public class BGa : MonoBehaviour
 				int count;							
 				for (count = 1; count <= 12; ++count)
 				{										
-					castle[(int)count] =  body.transform.Find("pers"+count).gameObject;
+					castle[count] =  body.transform.Find("pers"+count).gameObject;
 				}								
 				break;	
 				
@@ -503,7 +502,7 @@ public class BGa : MonoBehaviour
 				int count2;				
 				for (count2 = 1; count2 <= 12; ++count2)
 				{										
-					castle[(int)count2] =  body.transform.Find("castle"+count2).gameObject;
+					castle[count2] =  body.transform.Find("castle"+count2).gameObject;
 				}
 				break;				
 			

@@ -32,7 +32,6 @@ public class O_Gameplay : MonoBehaviour {
 				public static int currentTips = 0; //current tip
 				public static string gameMode; //arcade or adventure
 				public static float tipTipsOnThisLevel = 0;
-				private static Dictionary<string, int> az, ba;
 				public static GameObject[] stockFieldPlane = new GameObject[257];
 				public static GameObject[] stockBonus = new GameObject[10];
 
@@ -67,21 +66,21 @@ public class O_Gameplay : MonoBehaviour {
 								if (!wasTips) {
 												currentTips = (int)tipTipsOnThisLevel;
 												switch (gameType) {
-												case 0: 
+												case GameType.MATCH3: 
 																if (Time.time - timeCrLevel > 7) {
 																				wasTips = true;
 																				Create.Tips ((int)tipTipsOnThisLevel);
 																}
 																break;
-												case 1: 
+												case GameType.HO: 
 																if (Time.time - timeCrLevel > 1.0f) {
 																				wasTips = true;
 																				Create.Tips ((int)tipTipsOnThisLevel);
 																}
 																break;
-												case 2: 
+												case GameType.SD: 
 																break;
-												case 3: 
+												case GameType.PUZZLE: 
 																if (Time.time - timeCrLevel > 1.0f) {
 																				wasTips = true;
 																				Create.Tips ((int)tipTipsOnThisLevel);
@@ -90,7 +89,7 @@ public class O_Gameplay : MonoBehaviour {
 												}
 								}
 
-								if (gameType == 0) {
+								if (gameType == GameType.MATCH3) {
 												if (O_M_Console.globalAlpha == 0) {
 																if (levelSAR) {
 																				levelSAR = false;
@@ -156,12 +155,12 @@ public class O_Gameplay : MonoBehaviour {
 						if (Player.adventureCurrentLevel >= 12) Player.arcadeLock = 1;
 					
 						switch (gameType) { 
-						case 0: O_Menu.menuLevel = 94; break; //episode
-						case 1: UMenu.MenuOb (null, O_Menu.M_Relax, "Up", 93); 
+						case GameType.MATCH3: O_Menu.menuLevel = 94; break; //episode
+						case GameType.HO: UMenu.MenuOb (null, O_Menu.M_Relax, "Up", 93); 
 								break; //relax game over
-						case 2: O_M_Achievements.SendRetrievedAchievements ();
+						case GameType.SD: O_M_Achievements.SendRetrievedAchievements ();
 								O_Menu.menuLevel = 99; break; //mini game over win
-						case 3: UMenu.MenuOb (null, O_Menu.M_Relax, "Up", 93); 
+						case GameType.PUZZLE: UMenu.MenuOb (null, O_Menu.M_Relax, "Up", 93); 
 								break; //relax game fell
 						}
 						
@@ -170,7 +169,7 @@ public class O_Gameplay : MonoBehaviour {
 						if (Player.arcadeLevelStatus [Player.arcadeCurrentLevel] < 1)
 								Player.arcadeLevelStatus [Player.arcadeCurrentLevel] = 1;
 						switch (gameType) { 
-						case 0: O_Menu.menuLevel = 94; break;
+						case GameType.MATCH3: O_Menu.menuLevel = 94; break;
 						}
 					
 						Player.arcadeCurrentLevel++;
@@ -227,16 +226,16 @@ public class O_Gameplay : MonoBehaviour {
 						}
 						if (objName == "bFinishLevel") {
 								switch (gameType) { 
-								case 0: 
+								case GameType.MATCH3: 
 										endLevel = true;
 										break;
-								case 1: 
+								case GameType.HO: 
 										endLevel = true; //end of gameplay
 										break;
-								case 2: 
+								case GameType.SD: 
 										O_LevelSP.levelBeh = 220;
 										break;
-								case 3: 
+								case GameType.PUZZLE: 
 										endLevel = true;
 										break;
 								}

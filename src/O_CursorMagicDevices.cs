@@ -23,10 +23,10 @@ public class O_CursorMagicDevices : MonoBehaviour {
 								switch (tip) {
 								case 13: //LIGHT GAMEPLAY 3D
 												switch (O_Gameplay.gameType) {
-												case 0: x = -19.12f; y = -0.03f; break;
-												case 1: x = -1.857f; y = 1.343f; z = 10f; break;
-												case 2: x = -1.657f; y = 1.243f; z = 10f; break;
-												case 3: x = -4.8f; y = 3.484f; z = 10f; break;
+												case GameType.MATCH3: x = -19.12f; y = -0.03f; break;
+												case GameType.HO: x = -1.857f; y = 1.343f; z = 10f; break;
+												case GameType.SD: x = -1.657f; y = 1.243f; z = 10f; break;
+												case GameType.PUZZLE: x = -4.8f; y = 3.484f; z = 10f; break;
 												}
 												break;
 								default:

@@ -54,9 +54,9 @@ public class O_Firework : MonoBehaviour
 		xStart	= UnityEngine.Random.Range(-3.5f,3.5f);
 		yStart	= -4.2f;
 		zStart	= -5;
-		xSpeed	= (Mathf.Abs((float)(xStart-xDest)))/1.9f;
-		ySpeed	= (Mathf.Abs((float)(yStart-yDest)))/1.9f;
-		zSpeed	= (Mathf.Abs((float)(zStart-zDest)))/1.9f;
+		xSpeed	= (Mathf.Abs(xStart-xDest))/1.9f;
+		ySpeed	= (Mathf.Abs(yStart-yDest))/1.9f;
+		zSpeed	= (Mathf.Abs(zStart-zDest))/1.9f;
 		goTr.localPosition = new Vector3(xStart,yStart,zStart);
 		particleEmitter = (ParticleEmitter)gameObject.GetComponent("ParticleEmitter");
 	}

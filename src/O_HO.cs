@@ -22,7 +22,6 @@ public float scaleD = 0f;
 public float scaleSpeed = 0f;
 
 private int levelBeh=0;
-private int levelBeh2=0;
 public  float timeLevelBeh2=0f;
 public float timeLevelBeh22=0f;
 
@@ -227,11 +226,11 @@ break;
 void O_Clicked() {
 if (O_Cursor.globalClickedObject==gameObject) {
 O_Cursor.globalClickedObject=null;
-OnMouseDownSyvitor();
+OnCursorClick();
  }
 }
 
-void OnMouseDownSyvitor() {
+void OnCursorClick() {
 
 Effect();
 
@@ -254,18 +253,18 @@ switch (tip) {
 
 case 1:
 levelBeh=10;
-flyObj =(GameObject) C_Animation(res.flyButterfy,"FlyButterfy",1001);
+flyObj =C_Animation(res.flyButterfy,"FlyButterfy",1001);
 break;
 
 case 2:
 case 49:
 levelBeh=10;
-flyObj=(GameObject) C_Animation(res.flyAnimation1,"flyAnimation1",1002);
+flyObj=C_Animation(res.flyAnimation1,"flyAnimation1",1002);
 break;
 
 case 3:
 levelBeh=10;
-flyObj=(GameObject) C_Animation(res.flyAnimation2,"flyAnimation2",1003);
+flyObj=C_Animation(res.flyAnimation2,"flyAnimation2",1003);
 break;
 
 case 4:
@@ -297,12 +296,12 @@ break;
 
 case 7:
 levelBeh=10;
-flyObj=(GameObject) C_Animation(res.flyButterfy,"FlyButterfy",1007);
+flyObj=C_Animation(res.flyButterfy,"FlyButterfy",1007);
 break;
 
 case 8:
 levelBeh=10;
-flyObj=(GameObject) C_Animation(res.flyAnimation1,"flyAnimation1",1008);
+flyObj=C_Animation(res.flyAnimation1,"flyAnimation1",1008);
 break;
 
 case 9:
@@ -316,7 +315,7 @@ break;
 
 case 10:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyAnimation2,"flyAnimation2",1010);
+flyObj = C_Animation(res.flyAnimation2,"flyAnimation2",1010);
 break;
 
 case 11:
@@ -337,12 +336,12 @@ break;
 
 case 13:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyAnimation3,"flyAnimation3",1013);
+flyObj = C_Animation(res.flyAnimation3,"flyAnimation3",1013);
 break;
 
 case 14:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyAnimation1,"flyAnimation1",1014);
+flyObj = C_Animation(res.flyAnimation1,"flyAnimation1",1014);
 break;
 
 case 15:
@@ -355,22 +354,22 @@ break;
 
 case 16:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyAnimation3,"flyAnimation3",1016);
+flyObj = C_Animation(res.flyAnimation3,"flyAnimation3",1016);
 break;
 
 case 17:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyAnimation3,"flyAnimation3",1017);
+flyObj = C_Animation(res.flyAnimation3,"flyAnimation3",1017);
 break;
 
 case 18:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyAnimation1,"flyAnimation1",1018);
+flyObj = C_Animation(res.flyAnimation1,"flyAnimation1",1018);
 break;
 
 case 19:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyAnimation1,"flyAnimation1",1019);
+flyObj = C_Animation(res.flyAnimation1,"flyAnimation1",1019);
 break;
 
 case 20:
@@ -383,7 +382,7 @@ break;
 
 case 21:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyAnimation1,"flyAnimation1",1021);
+flyObj = C_Animation(res.flyAnimation1,"flyAnimation1",1021);
 break;
 
 case 22:
@@ -396,7 +395,7 @@ break;
 
 case 23:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyButterfy,"FlyButterfy",1023);
+flyObj = C_Animation(res.flyButterfy,"FlyButterfy",1023);
 break;
 
 //bonus
@@ -418,17 +417,17 @@ break;
 
 case 26:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyAnimation2,"flyAnimation2",1026);
+flyObj = C_Animation(res.flyAnimation2,"flyAnimation2",1026);
 break;
 
 case 27:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyAnimation1,"flyAnimation1",1027);
+flyObj = C_Animation(res.flyAnimation1,"flyAnimation1",1027);
 break;
 
 case 28:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyButterfy,"FlyButterfy",1028);
+flyObj = C_Animation(res.flyButterfy,"FlyButterfy",1028);
 break;
 
 case 29:
@@ -449,7 +448,7 @@ case 63:
 case 64:
 case 65: 
 levelBeh=10;
-flyObj= (GameObject) C_Animation(res.flyAnimation2,"flyAnimation2",1029);
+flyObj= C_Animation(res.flyAnimation2,"flyAnimation2",1029);
 break;
 
 case 31:
@@ -462,12 +461,12 @@ break;
 
 case 32:
 levelBeh=10;
-flyObj=(GameObject) C_Animation(res.flyAnimation1,"flyAnimation1",1032);
+flyObj=C_Animation(res.flyAnimation1,"flyAnimation1",1032);
 break;
 
 case 34:
 levelBeh=10;
-flyObj = (GameObject) C_Animation(res.flyAnimation3,"flyAnimation3",1034);
+flyObj = C_Animation(res.flyAnimation3,"flyAnimation3",1034);
 break;  
 
 case 35:
@@ -477,12 +476,12 @@ break;
 
 case 38:
 levelBeh=10;
-flyObj=(GameObject) C_Animation(res.flyAnimation3,"flyAnimation3",1038);
+flyObj=C_Animation(res.flyAnimation3,"flyAnimation3",1038);
 break;  
 
 case 39:
 levelBeh=10;
-flyObj=(GameObject) C_Animation(res.flyAnimation1,"flyAnimation1",1039);
+flyObj=C_Animation(res.flyAnimation1,"flyAnimation1",1039);
 break;
 
 case 40:
@@ -498,13 +497,13 @@ case 56:
 case 60:
 case 62:
 levelBeh=10;
-flyObj=(GameObject) C_Animation(res.flyAnimation1,"flyAnimation1",1043);
+flyObj=C_Animation(res.flyAnimation1,"flyAnimation1",1043);
 break;
 
 case 45:
 O_Audio.soundSource.PlayOneShot (O_Audio.BonusSc);
 O_Audio.soundSource.PlayOneShot (O_Audio.ho_45_Bee);
-flyObj=(GameObject) C_Animation(res.flyAnimation3,"flyAnimation3",1045);	
+flyObj=C_Animation(res.flyAnimation3,"flyAnimation3",1045);	
 A_Sparks(flyObj,res.sparksTrail,0);
 mat2=flyObj.renderer.material;
 levelBeh=500;
@@ -513,7 +512,7 @@ break;
 case 52:
 O_Audio.soundSource.PlayOneShot (O_Audio.BonusSc);
 O_Audio.soundSource.PlayOneShot (O_Audio.ho_52_Ladybug);
-flyObj=(GameObject) C_Animation(res.flyAnimation3,"flyAnimation3",1052);
+flyObj=C_Animation(res.flyAnimation3,"flyAnimation3",1052);
 A_Sparks(flyObj,res.sparksTrail,0);
 mat2=flyObj.renderer.material;
 levelBeh=500;
@@ -697,7 +696,7 @@ Create.Sparks (gameObject,100);
 O_Audio.soundSource.PlayOneShot (O_Audio.ho_23_Parrot);
 switch (Random.Range(1,3)) {
 case 1:
-a=(GameObject)(GameObject)Instantiate(O_LevelHO.obj[1]);
+a=(GameObject)Instantiate(O_LevelHO.obj[1]);
 break;
 default:
 a=(GameObject)Instantiate(O_LevelHO.obj[2]);
@@ -887,7 +886,7 @@ case 92:
 scale=0.4f;
 scaleD=0.4f;
 transform.localScale=new Vector3(scale,scale,scale);
-flyObj = (GameObject) C_Animation(res.flyButterfy, "FlyButterfy",0);
+flyObj = C_Animation(res.flyButterfy, "FlyButterfy",0);
 A_Sparks(flyObj,res.sparksTrail,0);
 O_Audio.soundSource.PlayOneShot (O_Audio.BonusSc);
 break;
@@ -967,7 +966,7 @@ scale=0.8f;
 scaleD=0.8f;
 transform.localScale=new Vector3(scale,scale,scale);
 transform.localEulerAngles=new Vector3(0,0,0);
-flyObj = (GameObject) C_Animation(res.flyAnimation1,"flyAnimation1",1);
+flyObj = C_Animation(res.flyAnimation1,"flyAnimation1",1);
 A_Sparks(flyObj,res.sparksTrail,0);
 O_Audio.soundSource.PlayOneShot (O_Audio.BonusSc);
 break;
@@ -986,7 +985,7 @@ scale=0.4f;
 scaleD=0.4f;
 transform.localScale=new Vector3(scale,scale,scale);
 transform.localEulerAngles=new Vector3(0,0,0);
-flyObj = (GameObject) C_Animation(res.flyAnimation2,"flyAnimation2",1);
+flyObj = C_Animation(res.flyAnimation2,"flyAnimation2",1);
 A_Sparks(flyObj,res.sparksTrail,0);
 O_Audio.soundSource.PlayOneShot (O_Audio.BonusSc);
 break;
@@ -999,7 +998,7 @@ scale=0.4f;
 scaleD=0.4f;
 transform.localScale=new Vector3(scale,scale,scale);
 transform.localEulerAngles=new Vector3(0,0,0);
-flyObj = (GameObject) C_Animation(res.flyAnimation2,"flyAnimation2",1);
+flyObj = C_Animation(res.flyAnimation2,"flyAnimation2",1);
 A_Sparks(flyObj,res.sparksTrail,0);
 O_Audio.soundSource.PlayOneShot (O_Audio.BonusSc);
 break;
@@ -1036,7 +1035,7 @@ scale=0.56f;
 scaleD=0.56f;
 transform.localScale=new Vector3(scale,scale,scale);
 transform.Rotate(0f,0f,-90f);
-flyObj = (GameObject) C_Animation (res.flyAnimation3,"flyAnimation3",101);
+flyObj = C_Animation (res.flyAnimation3,"flyAnimation3",101);
 A_Sparks(flyObj,res.sparksTrail,0);
 mat2=flyObj.renderer.material;
 levelBeh=500;
@@ -1051,7 +1050,7 @@ O_Audio.soundSource.PlayOneShot (O_Audio.bee);
 scale=0.56f;
 scaleD=0.56f;
 transform.localScale=new Vector3(scale,scale,scale);
-flyObj = (GameObject) C_Animation (res.flyAnimation3,"flyAnimation3",100);
+flyObj = C_Animation (res.flyAnimation3,"flyAnimation3",100);
 A_Sparks(flyObj,res.sparksTrail,0);
 mat2=flyObj.renderer.material;
 levelBeh=500;

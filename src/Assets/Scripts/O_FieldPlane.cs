@@ -291,11 +291,11 @@ public class O_FieldPlane : MonoBehaviour
 		if (O_Cursor.globalClickedObject == gameObject)
 		{
 			O_Cursor.globalClickedObject = null;
-			OnMouseDownSyvitor();
+			OnCursorClick();
 		}
 	}
 	
-	private void OnMouseDownSyvitor()
+	private void OnCursorClick()
 	{
 		
 		if ((O_Gameplay.gameplayIsActive) && (O_Gameplay.itsEditor != 1))
@@ -393,7 +393,7 @@ public class O_FieldPlane : MonoBehaviour
 				} // switch (O_Gameplay.cursorMagicDeviceTip)
 			} // if (O_Level.levelBeh >= 100 && O_Level.levelBeh <= 150)
 		} // if (gameplayIsActive)
-	} // private void OnMouseDownSyvitor
+	} // private void OnCursorClick
 	
 	private void OnMouseOver()
 	{

@@ -8,7 +8,6 @@ public class O_Editor : MonoBehaviour
 	private int blocksTip = 0;
 	private int gtip = 0;
 	private int gtipOLD = 0;
-	private int gtipOb;
 
 	public static int currentGTip = 0;
 	public static int editorMode = 0;

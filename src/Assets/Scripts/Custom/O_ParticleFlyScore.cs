@@ -2,7 +2,7 @@ using UnityEngine;
 	
 public class O_ParticleFlyScore : MonoBehaviour
 {
-	float	dt,timeCr,timeBeh,timeLife,alpha,scale,scaleD,speedScale;
+	float	dt,timeCr,timeLife,scale,scaleD,speedScale;
 	float	x,y,z,xSpeed,ySpeed;
 	private int levelBeh;
 	private Transform goTransform;

@@ -506,8 +506,8 @@ public class O_Bonus : MonoBehaviour {
         goTransform.Translate(speed * fd, -speed * fd, 0);
         CheckToOther();
         
-        float x = goTransform.localPosition.y;
-        if (x < -14) Destroy(gameObject);
+        float y = goTransform.localPosition.y;
+        if (y < -14) Destroy(gameObject);
 	}
 
 	// движение элемента трала Blizzard 

@@ -72,7 +72,6 @@ public class O_M_Adventure : MonoBehaviour {
 	static public Transform particlesPersTr;
 	static public Transform cofferTr;
 	
-	private static Dictionary<string, int>	bl;
 
 	void Update(){
 		
@@ -1896,26 +1895,26 @@ public class O_M_Adventure : MonoBehaviour {
 		bLevelPrev								= UMenu.SetCheatsButton(gameObject,string.Empty,bLevelPrevName);
 		bReloadText								= UMenu.SetCheatsButton(gameObject,string.Empty,bReloadTextName);
 		
-		title									= gameObject.transform.Find("title").gameObject as GameObject;
-		textTable								= gameObject.transform.Find("textTable").gameObject as GameObject;
+		title									= gameObject.transform.Find("title").gameObject;
+		textTable								= gameObject.transform.Find("textTable").gameObject;
 		
 		alphaPrinc								= new float[15];
 		alphaPrincD								= new float[15];
 		
 		for (int i = 0; i <= 14; i++){
-			princess[i] 					= gameObject.transform.Find(menuChildName + "pers" + i).gameObject as GameObject;
+			princess[i] 					= gameObject.transform.Find(menuChildName + "pers" + i).gameObject;
 		}		
 						
-		GameObject par							= gameObject.transform.Find("particlesText").gameObject as GameObject;	
+		GameObject par							= gameObject.transform.Find("particlesText").gameObject;	
 		particlesTextEmit						= par.GetComponent("ParticleEmitter") as ParticleEmitter;
 		particlesTextEmit.emit					= false;
 		
-		GameObject parPer						= gameObject.transform.Find("particlesPers").gameObject as GameObject;	
+		GameObject parPer						= gameObject.transform.Find("particlesPers").gameObject;	
 		particlesPersTr							= parPer.transform;
 		particlesPersEmit						= parPer.GetComponent("ParticleEmitter") as ParticleEmitter;
 		particlesPersEmit.emit					= false;
 		
-		coffer									= gameObject.transform.Find("M_AdventureCoff").gameObject as GameObject;
+		coffer									= gameObject.transform.Find("M_AdventureCoff").gameObject;
 		cofferTr								= coffer.transform;
 		
 		coffer.animation["open"].speed			= 1;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 public class Delete : MonoBehaviour {
 	
-	static Dictionary<string, int> dc = new Dictionary<string, int>();
 	
 	void Update () {
 	
@@ -14,13 +13,12 @@ public class Delete : MonoBehaviour {
 	}
 	
 	public static void Level(){
-		GameObject minii = GameObject.Find("_Gameplay");
+		GameObject gameplay = GameObject.Find("_Gameplay");
 		O_Menu.Flurry(2);
-		foreach (Transform child  in minii.transform) {
+		foreach (Transform child  in gameplay.transform) {
 			GameObject obj = child.gameObject;
-			string s = obj.name;
 			
-			switch(s){
+			switch(obj.name){
 			
 				case"Level":
 				Destroy(O_Level.artefTexture);			

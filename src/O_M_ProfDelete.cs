@@ -15,7 +15,6 @@ public class O_M_ProfDelete : MonoBehaviour
 
     private static GameObject playerNameM;
     //==================================================================
-    private static Dictionary<string, int> cm;
     //------------------------------------------------------------------
     void Update()
     {    

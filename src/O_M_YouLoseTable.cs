@@ -6,7 +6,6 @@ public class O_M_YouLoseTable : MonoBehaviour
     public const string bCloseName = "bClose";
     public GameObject bClose;
     string clickedName;
-    static Dictionary<string, int> cv;
     void Update()
     {
         UMenu.ButtonLight(bClose, 1);

@@ -23,8 +23,6 @@ public class O_M_CongratulationsTable : MonoBehaviour
 
     private string menuChildName = "M_CongratulationsTable/";
 
-    private static System.Collections.Generic.Dictionary<string, int> bq;
-    private static System.Collections.Generic.Dictionary<string, int> br;
 
     void Update()
     {

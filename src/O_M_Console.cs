@@ -160,8 +160,6 @@ public class O_M_Console : MonoBehaviour
 	
 	public static SpriteTextMesh taskIcon3_3_TextTM;
 
-	static Dictionary<string, int> bs;
-	static Dictionary<string, int> bt;
 //=================================
 //Update
 //=================================
@@ -450,9 +448,7 @@ void O_TimeBar()
 	
 	scaleTimeBar = Utilites.CurveValue(scaleTimeBar, (timeLevel - timeGameplay)/timeLevel, 10.001f);
 	scaleTimeBar = Utilites.FixValue(scaleTimeBar, 0, 1);
-	float a = -(1-scaleTimeBar)/2;
-	Vector2 b = new Vector2(a, 0);
-	timeBarMat.SetTextureOffset("_MainTex", b);
+	timeBarMat.SetTextureOffset("_MainTex", new Vector2(-(1-scaleTimeBar)/2, 0));
 	
 	//Мигание рамочек таймбара
 	
@@ -945,8 +941,7 @@ public static void D_CursorMagicDevices()
 		foreach (Transform ob in O_Gameplay.level.transform)
 		{
 			GameObject g = ob.gameObject;
-			string a = g.name;
-			if (a=="curMagicDevice")
+			if (g.name=="curMagicDevice")
 			{
 				g.SendMessage("ApplyDamage");
 			}

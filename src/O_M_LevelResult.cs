@@ -8,7 +8,7 @@ public class O_M_LevelResult : MonoBehaviour
 
     public static int level;
     private float levelTime;
-    private float tempFloat, tempFloatD;
+    private float tempFloat;
     public GameObject bClose;
     public GameObject bRelax;
     private string clickedName;
@@ -24,7 +24,7 @@ public class O_M_LevelResult : MonoBehaviour
         artefactTA, artefact,
         artifactPivot1, artifactPivot2;
 
-    private float artRoll, artRollD, artY, artYD;
+    private float artRoll, artRollD, artYD;
     private float artScale;
     public static Material artefactMat;
 
@@ -93,7 +93,7 @@ public class O_M_LevelResult : MonoBehaviour
         for (int i = 1; i <= 7; i++)
             amount = amount + Player.arcadeLevelStatus[(Player.arcadeCurrentMonth - 1) * 7 + i];
 
-        nextMonth = (int)Mathf.Floor((float) Player.arcadeCurrentLevel / 7.0f - 0.01f) + 1;
+        nextMonth = (int)Mathf.Floor(Player.arcadeCurrentLevel / 7.0f - 0.01f) + 1;
         if (nextMonth != Player.arcadeCurrentMonth)
             nextMonth = 0;
 
@@ -213,9 +213,7 @@ public class O_M_LevelResult : MonoBehaviour
         if (tSecSt.Length == 1)
             tSecSt = "0" + tSecSt;
 
-        string humanTime = tMinSt + ":" + tSecSt;
-
-        return humanTime;
+        return tMinSt + ":" + tSecSt;
     }
 
     void O_StepVar(GameObject textObject, float destination) // Int

@@ -59,9 +59,7 @@ public class O_M_Outro : MonoBehaviour
     private      float        cofferScale;
     private      float        cofferScaleD;
     private      bool         particlesTextEmitEn;
-    private      bool         particlesPersEmitEn; 
     
-    private static Dictionary<string, int> cl;
 
     void Update()
     {
@@ -75,7 +73,7 @@ public class O_M_Outro : MonoBehaviour
     //==================================================================
     // Texture Loading
     //==================================================================
-    private IEnumerator LoadTexture(string texName, Material mmm)
+    private IEnumerator LoadTexture(string texName, Material material)
     {
         string url = "file:///" + O_Menu.pathApplicationData 
                    + "/" + "Load" 
@@ -86,7 +84,7 @@ public class O_M_Outro : MonoBehaviour
         Texture2D newTex = Create.Tex(1024, 1024, "RGBA"); 
         newTex.wrapMode = TextureWrapMode.Clamp;        
         www.LoadImageIntoTexture(newTex);  
-        mmm.mainTexture = newTex;
+        material.mainTexture = newTex;
         countLoadedTex++;
     }
     

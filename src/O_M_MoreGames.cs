@@ -11,11 +11,9 @@ public class O_M_MoreGames : MonoBehaviour
 	public GameObject bSM;
 	public GameObject bSM2;
 	
-	private string clickedName;
 	
 	private string menuChildName="M_MoreGames/";
 	
-	static Dictionary<string, int> ch;
 
 	void Update()
 	{	

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 public class UMenu : MonoBehaviour {
 	
-	static Dictionary<string, int> dd = new Dictionary<string, int>();
 	
 
 	public static void MenuOb(GameObject obj1, GameObject obj2, string direction, int mL){

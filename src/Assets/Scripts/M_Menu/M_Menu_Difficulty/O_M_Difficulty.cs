@@ -13,7 +13,6 @@ public class O_M_Difficulty : MonoBehaviour
 	public static GameObject diamAction;
 	public static GameObject diamRelax;
 
-	private string clickedName;
 
 	private string menuChildName = "M_Difficulty/";
 

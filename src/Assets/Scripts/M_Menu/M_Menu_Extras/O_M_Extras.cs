@@ -25,7 +25,6 @@ public class O_M_Extras : MonoBehaviour
 	public static GameObject bAchievementsReset;
 	public const string bAchievementsResetName = "bAchievementsReset";
 
-	private string clickedName;
 	
 	void Update() 
 	{		

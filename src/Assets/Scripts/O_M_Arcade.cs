@@ -160,9 +160,9 @@ public class O_M_Arcade : MonoBehaviour
 		
 		void O_Clicked(string name) 
 		{
-			for (int level = 1; level <= 4; level ++) 
+			for (int episode = 1; episode <= 4; episode ++) 
 			{ 
-			if (bSeason[level].name == name){Player.arcadeCurrentEpisode = level;}
+			if (bSeason[episode].name == name){Player.arcadeCurrentEpisode = episode;}
 			}
 			
 			for (int level = 1; level <= 21; level ++) 

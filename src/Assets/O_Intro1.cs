@@ -124,7 +124,6 @@ public class O_Intro1: MonoBehaviour
 	
 	float startEmitText = 0f, startEmitPers = 0f, startEmitWitchcraft = 0f, startEmitCWG = 0f;
 	
-	static Dictionary<string, int> bj;
 	
 	
 	

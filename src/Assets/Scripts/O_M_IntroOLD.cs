@@ -92,7 +92,6 @@ public class O_M_IntroOLD : MonoBehaviour
 	private float show_speed_princ = 0.8f;
 	private float show_speed_dialog = 2.0f;
 	
-	private static Dictionary<string, int> cc;
 
 	float changeValue(float i, float limit)
 	{ 
@@ -622,7 +621,7 @@ public class O_M_IntroOLD : MonoBehaviour
 		UMenu.ButtonLight(bClose, 1);
 		ringFlowers.transform.Rotate(0f, 0f, 10f*Time.deltaTime);
 		
-		if((bool)O_Cursor.globalClickedObject)
+		if(O_Cursor.globalClickedObject)
 		{
 			O_Clicked(O_Cursor.globalClickedObject.name);
 		}

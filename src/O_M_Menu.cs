@@ -78,7 +78,6 @@ public class O_M_Menu : MonoBehaviour
 	public static float textArcadeTipsScaleD=0;
 	public static float tableTipsScaleD=0;
 	
-	static Dictionary<string, int> cg;
 	
 	void Update()
 	{		

@@ -18,7 +18,6 @@ public class O_M_NewPlayer : MonoBehaviour
 	public string textCursor;
 	public bool cursNameC;
 	
-	static Dictionary<string, int> ci;
 	
 	void Update() 
 	{

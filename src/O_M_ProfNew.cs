@@ -23,14 +23,13 @@ public class O_M_ProfNew : MonoBehaviour
     private              string clickedName;  
     private              float        timeName;
     //==================================================================
-    private static Dictionary<string, int> cn;
     //------------------------------------------------------------------
     void OnGUI(){
     }
     //==================================================================
     void Update()
     {
-        bool ggg = true;
+        bool on = true;
         if(O_Menu.ourPlatform != 5)  {
             newName = Utilites.InputPlayerName(newName);
         }     
@@ -39,7 +38,7 @@ public class O_M_ProfNew : MonoBehaviour
         {
             timeName     = Time.time;             
             cursNameC    = ! cursNameC;
-            if(cursNameC == ggg)  { 	textCursor = "|";	}
+            if(cursNameC == on)  { 	textCursor = "|";	}
             else                  {     textCursor = " ";   }
         }
         
@@ -88,7 +87,7 @@ public class O_M_ProfNew : MonoBehaviour
             }
         }
         else  { textAlreadyExist.transform.localScale = new Vector3(0, 0, 0); }
-        if(namePermit == ggg)  {
+        if(namePermit == on)  {
             UMenu.ButtonLight(bOk);
         }
         else {

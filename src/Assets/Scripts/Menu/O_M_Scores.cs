@@ -115,7 +115,7 @@ public class O_M_Scores : MonoBehaviour {
 			textGameMode[i]						= gameObject.transform.Find("textGameMode"  + i).gameObject;
 			textMaxScore[i]						= gameObject.transform.Find("textMaxScore"  + i).gameObject;
 		}
-		Awake111();
+		InitScores();
 	}
 
 	public static Hashtable scoresHash   = new Hashtable();
@@ -140,7 +140,7 @@ public class O_M_Scores : MonoBehaviour {
 			S_Scores();
 		}
 	}
-	void Awake111() {
+	void InitScores() {
 		for(int i=1; i<=10; i++) {
 			player[i]   = (string)text.tips["textTopScoresPlayer" + i];
 			gameMode[i] = (string)text.tips["textTopScoresGameMode2"];

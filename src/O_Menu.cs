@@ -742,9 +742,9 @@ public class O_Menu : MonoBehaviour
 
 	public static void L_Config()
 	{
-		string text = O_Menu.pathConfig + "/Config.plist";
-		if (System.IO.File.Exists(text)) {
-			PListSerializer.LoadPlistFromFile(text, O_Menu.configHash);
+		string path = O_Menu.pathConfig + "/Config.plist";
+		if (System.IO.File.Exists(path)) {
+			PListSerializer.LoadPlistFromFile(path, O_Menu.configHash);
 			O_Menu.playerName[1] = (string)O_Menu.configHash["Player_1"];
 			O_Menu.playerName[2] = (string)O_Menu.configHash["Player_2"];
 			O_Menu.playerName[3] = (string)O_Menu.configHash["Player_3"];
@@ -765,10 +765,10 @@ public class O_Menu : MonoBehaviour
 
 	public static void L_Setting()
 	{
-		string text = O_Menu.pathApplicationData + "/Load/Settings.plist";
+		string path = O_Menu.pathApplicationData + "/Load/Settings.plist";
 		Hashtable hashtable = new Hashtable();
-		if (System.IO.File.Exists(text)) {
-			PListSerializer.LoadPlistFromFile(text, hashtable);
+		if (System.IO.File.Exists(path)) {
+			PListSerializer.LoadPlistFromFile(path, hashtable);
 			O_Menu.language = (string)hashtable["Language"];
 			O_Menu.version = (string)hashtable["BuildVersion"];
 			O_Menu.version = O_Menu.L_Version();

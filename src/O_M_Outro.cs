@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using Random = UnityEngine.Random;
 //======================================================================
 // Class:       O_M_Outro

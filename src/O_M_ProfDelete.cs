@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using System.IO;
 using Random = UnityEngine.Random;
 //======================================================================

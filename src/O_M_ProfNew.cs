@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using Random = UnityEngine.Random;
 //======================================================================
 // Class:       O_M_ProfNew

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Xml.Schema;
 using System.Net.Security;
 using System.IO;
-using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Timers;
 using System.Security.Cryptography;
@@ -11,13 +10,6 @@ using System.Diagnostics;
 using System.Security.Cryptography.X509Certificates;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using System.Collections;
-using System.IO;
-using System.Collections.Generic;
-using System.Xml.Serialization;
-using System.Timers;
-using System.Security.Cryptography;
-using System.Diagnostics;
 
 public class O_M_IntroOLD : MonoBehaviour
 {

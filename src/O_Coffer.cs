@@ -25,7 +25,7 @@ public class O_Coffer : MonoBehaviour
 		}
 	}
 	
-	void StartSyvitor()
+	void FindArtefacts()
 	{			
 		#region AdvStrip
 					

@@ -153,11 +153,11 @@ public class O_M_Console : MonoBehaviour
 	public static bool taskLevel3_2_Part;
 	public static bool taskLevel3_3_Part;
 	
-	public static SpriteTextMesh taskIcon3_1_TextTM;
+	public static TextMesh taskIcon3_1_TextTM;
 	
-	public static SpriteTextMesh taskIcon3_2_TextTM;
+	public static TextMesh taskIcon3_2_TextTM;
 	
-	public static SpriteTextMesh taskIcon3_3_TextTM;
+	public static TextMesh taskIcon3_3_TextTM;
 
 //=================================
 //Update
@@ -1364,7 +1364,7 @@ public static void U_M_Console()
 		bCofferClose = UMenu.SetButton(coffer, string.Empty, bCofferCloseName);
 		
 		coffer.AddComponent("O_Coffer");
-		coffer.SendMessage("StartSyvitor");
+		coffer.SendMessage("FindArtefacts");
 		
 		
 		
@@ -1421,9 +1421,9 @@ public static void U_M_Console()
 		
 		//Вытянуть текст
 		//=====================================
-		taskIcon3_1_TextTM = taskIcon3_1_Text.GetComponent<SpriteTextMesh>();
-		taskIcon3_2_TextTM = taskIcon3_2_Text.GetComponent<SpriteTextMesh>();
-		taskIcon3_3_TextTM = taskIcon3_3_Text.GetComponent<SpriteTextMesh>();
+		taskIcon3_1_TextTM = taskIcon3_1_Text.GetComponent<TextMesh>();
+		taskIcon3_2_TextTM = taskIcon3_2_Text.GetComponent<TextMesh>();
+		taskIcon3_3_TextTM = taskIcon3_3_Text.GetComponent<TextMesh>();
 		
 		Utilites.SetTextureCadr(taskIcon3_1, 1);
 		Utilites.SetTextureCadr(taskIcon3_2, 202);

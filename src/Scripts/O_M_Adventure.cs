@@ -1920,7 +1920,7 @@ public class O_M_Adventure : MonoBehaviour {
 		coffer.animation["close"].speed			= 0.7f;
 		
 		coffer.AddComponent("O_Coffer");
-		coffer.SendMessage("StartSyvitor");
+		coffer.SendMessage("FindArtefacts");
 		
 		bCoffClose								= UMenu.SetButton(coffer,string.Empty,bCoffCloseName);	
 

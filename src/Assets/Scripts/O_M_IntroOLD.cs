@@ -1,14 +1,6 @@
 using System;
 using System.Collections;
-using System.Xml.Schema;
-using System.Net.Security;
 using System.IO;
-using System.Xml.Serialization;
-using System.Timers;
-using System.Security.Cryptography;
-using System.Diagnostics;
-using System.Security.Cryptography.X509Certificates;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class O_M_IntroOLD : MonoBehaviour

@@ -1,10 +1,3 @@
-using System.Xml.Schema;
-using System.Net.Security;
-using System.Xml.Serialization;
-using System.Timers;
-using System.Security.Cryptography;
-using System.Security.Cryptography.X509Certificates;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class O_M_LevelComplete : MonoBehaviour

@@ -103,7 +103,7 @@ public class O_M_Menu : MonoBehaviour
 				{
 		           Utilites.HS_Diam(biSplash, false);
 				}
-				O_BuyNowLORVOZA();
+				O_BuyNow();
 				FX();				
 				UMenu.ButtonLight(bExtras, 1);	
 				UMenu.ButtonLight(bFreeGames, 1);
@@ -147,7 +147,7 @@ public class O_M_Menu : MonoBehaviour
 		O_TableTips();
 	}
 	
-	void O_BuyNowLORVOZA()
+	void O_BuyNow()
 	{
 		if(permitAlreadyPurch)
 		{

@@ -8,7 +8,7 @@ public class O_M_YouLoseTable : MonoBehaviour
     void Update()
     {
         UMenu.ButtonLight(bClose, 1);
-        if ((bool)O_Cursor.globalClickedObject)
+        if (O_Cursor.globalClickedObject)
         {
             O_Clicked(O_Cursor.globalClickedObject.name);
         }
